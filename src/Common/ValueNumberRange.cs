@@ -1,0 +1,48 @@
+using System;
+
+namespace Common
+{
+   /// <summary>
+   /// Holds a UInt32 min/max state and three counters; only Clear writes the fields here.
+   /// </summary>
+   public class ValueNumberRange
+    {
+        public enum TypeState { Clear, Value, Range}
+        private TypeState state = TypeState.Clear;
+        private UInt32 valueMin = 0;
+        private UInt32 valueMax = 0;
+        private int sourceCount;
+        private int questCount = 0;
+        private int questSupportCount;
+
+        public TypeState State { get { return state; }}
+        public UInt32 ValueMin { get { return valueMin; } }
+        public UInt32 ValueMax { get { return valueMax; } }
+        public int SourceCount { get { return sourceCount;}}
+        public int QuestCount { get { return questCount; } }
+        public int QuestSupportCount { get { return questSupportCount; } }
+
+        //============================================================
+
+        public void Clear()
+        {
+            valueMin = 0;
+            valueMax = 0;
+            sourceCount = 0;
+            questCount = 0;
+            questSupportCount = 0;
+        }
+
+        public void CaptureSetValue(UInt32 parValue)
+        {
+        }
+
+        public void CaptureNotExist()
+        {
+        }
+
+        public void CaptureNotSupported()
+        {
+        }
+    }
+}

@@ -1,0 +1,90 @@
+namespace Common
+{
+    /// <summary>
+    /// Adds component ranges to the colour-mode range. colourData slots must hold ValueRange
+    /// objects before capturing, since array elements start null.
+    /// </summary>
+    public class ValueRange_Colour : ValueRange
+    {
+        public ValidColour validColour;
+
+        public ValueRange[] colourData = new ValueRange[6];
+
+        //=================================================================================================
+
+        public void CaptureValidColour(ValidColour paramValidColour)
+        {
+            // Component data is captured for the first element, and later only while the captured
+            // modes differ.
+            if (paramValidColour.Valid)
+            {
+                if (state == TypeValueRangeState.Clear)
+                {
+                    wertMin = validColour.ColourMode;
+                    wertMax = validColour.ColourMode;
+                    state = TypeValueRangeState.Set;
+                    HelperCaptureColorData(paramValidColour);
+     
+                }
+                else if (state != TypeValueRangeState.Invalid)
+                {
+                    if (wertMin > validColour.ColourMode) wertMin = validColour.ColourMode;
+                    if (wertMax < validColour.ColourMode) wertMax = validColour.ColourMode;
+
+                    if (wertMin != wertMax)
+                    {
+                        HelperCaptureColorData(paramValidColour); 
+            
+                    }
+                }
+            }
+            else
+            {
+                state = TypeValueRangeState.Invalid;
+            }
+
+            count++;
+        }
+
+        /// <summary>
+        /// Mode 0 fills slots 0 and 1 (x, y), and mode 1 fills slot 0 (Mired). Modes 2 and 3 fill
+        /// all six slots, from primary as UInt16 or rgb as bytes. Any other mode captures nothing.
+        /// </summary>
+        private void HelperCaptureColorData(ValidColour paramValidColour) 
+
+        {
+            byte colourMode = validColour.ColourMode;
+            switch (colourMode)
+            {
+                case 0: //x,y
+                    {
+                        colourData[0].CaptureValidUInt16(paramValidColour.x); 
+                        colourData[1].CaptureValidUInt16(paramValidColour.y); 
+                        break;
+                    }
+                case 1:  //Mr
+                    {
+                        colourData[0].CaptureValidUInt16(paramValidColour.Mired);
+                        break;
+                    }
+                case 2: //Primary
+                    {
+                        for (int i = 0; i < 6; i++) 
+                        {
+                            colourData[i].CaptureValidUInt16(paramValidColour.primary[i]); 
+                        }
+                        break;
+                    }
+                case 3:  //Rgb
+                    {
+                        for (int i = 0; i < 6; i++) 
+                        {
+                            colourData[i].CaptureValidByte(paramValidColour.rgb[i]); 
+                        }
+                        break;
+                    }
+            }//switch
+        }
+
+    }
+}
