@@ -1,0 +1,14 @@
+namespace Common
+{
+    /// <summary>
+    /// Child element of a unit that stands for its log of data changes.
+    /// </summary>
+    public class DataChangeLog : Element
+    {
+        public DataChangeLog()
+        {
+            xmlName = "DataChangeLog";
+            name = xmlName;
+        }
+    }
+}
