@@ -1347,7 +1347,7 @@ public override bool SetDataItem(ref string parValueString, ref string parError,
     public override bool CheckDataItem(ref string parValueString, ref string parError)
     {
       int val = StringUtil.StringToInt(parValueString);
-      if(val >= 1440) val = 1339;
+      if(val >= 1440) val = 1439;
       parValueString = val.ToString();
       return true;
     }
@@ -1357,7 +1357,7 @@ public override bool SetDataItem(ref string parValueString, ref string parError,
       if (parValidBase is ValidUInt16)
       {
         int val = StringUtil.StringToInt(parValueString);
-        if(val >= 1440) val = 1339;
+        if(val >= 1440) val = 1439;
         ((ValidUInt16)parValidBase).ValidWert = (ushort)val;
       }
       return true;

@@ -352,9 +352,7 @@ namespace Common
 
         public void CaptureToValidRangeColour(ValueRange_Colour validRange_Colour)
         {
-            switch (validRange_Colour.State)
-            {
-            }
+            validRange_Colour.CaptureValidColour(this);
         }
     }
 }

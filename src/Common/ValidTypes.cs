@@ -145,6 +145,19 @@ namespace Common
         public ValidUInt16() { }
         public ValidUInt16(DataItemDiscriptor dataItem, Element element) : base(dataItem, element) { }
         public ValidUInt16 SetValidUInt16 { set { SetFrom(value); } }
+
+        /// <summary>
+        /// XY shows the value as a colour coordinate (value / 65535, four places), ColourTemperature
+        /// a Mired value in kelvin ("4000 K" for 250); otherwise, and for Mired 0, the plain value.
+        /// </summary>
+        public string ToString(TypeDataItemFormat format)
+        {
+            if (format == TypeDataItemFormat.XY)
+                return Math.Round(wert / 65535.0, 4).ToString(CultureInfo.CurrentCulture);
+            if (format == TypeDataItemFormat.ColourTemperature && wert > 0)
+                return Math.Round(1000000.0 / wert).ToString(CultureInfo.CurrentCulture) + " K";
+            return ToString();
+        }
     }
 
     public class ValidUInt32 : ValidValue<UInt32>

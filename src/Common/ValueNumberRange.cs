@@ -3,7 +3,8 @@ using System;
 namespace Common
 {
    /// <summary>
-   /// Holds a UInt32 min/max state and three counters; only Clear writes the fields here.
+   /// Holds a UInt32 min/max state and three counters: sources seen, sources asked, and sources
+   /// that answered with a value. The Capture methods fill them, Clear resets them.
    /// </summary>
    public class ValueNumberRange
     {
@@ -26,6 +27,7 @@ namespace Common
 
         public void Clear()
         {
+            state = TypeState.Clear;
             valueMin = 0;
             valueMax = 0;
             sourceCount = 0;
@@ -35,14 +37,38 @@ namespace Common
 
         public void CaptureSetValue(UInt32 parValue)
         {
+            if (state == TypeState.Clear)
+            {
+                valueMin = parValue;
+                valueMax = parValue;
+                state = TypeState.Value;
+            }
+            else
+            {
+                if (valueMin > parValue) valueMin = parValue;
+                if (valueMax < parValue) valueMax = parValue;
+                state = (valueMin == valueMax) ? TypeState.Value : TypeState.Range;
+            }
+            sourceCount++;
+            questCount++;
+            questSupportCount++;
         }
 
+        /// <summary>
+        /// A source without the value: counted, but not asked.
+        /// </summary>
         public void CaptureNotExist()
         {
+            sourceCount++;
         }
 
+        /// <summary>
+        /// A source that was asked but does not support the question.
+        /// </summary>
         public void CaptureNotSupported()
         {
+            sourceCount++;
+            questCount++;
         }
     }
 }

@@ -20,16 +20,16 @@ namespace Common
             {
                 if (state == TypeValueRangeState.Clear)
                 {
-                    wertMin = validColour.ColourMode;
-                    wertMax = validColour.ColourMode;
+                    wertMin = paramValidColour.ColourMode;
+                    wertMax = paramValidColour.ColourMode;
                     state = TypeValueRangeState.Set;
                     HelperCaptureColorData(paramValidColour);
      
                 }
                 else if (state != TypeValueRangeState.Invalid)
                 {
-                    if (wertMin > validColour.ColourMode) wertMin = validColour.ColourMode;
-                    if (wertMax < validColour.ColourMode) wertMax = validColour.ColourMode;
+                    if (wertMin > paramValidColour.ColourMode) wertMin = paramValidColour.ColourMode;
+                    if (wertMax < paramValidColour.ColourMode) wertMax = paramValidColour.ColourMode;
 
                     if (wertMin != wertMax)
                     {
@@ -53,7 +53,7 @@ namespace Common
         private void HelperCaptureColorData(ValidColour paramValidColour) 
 
         {
-            byte colourMode = validColour.ColourMode;
+            byte colourMode = paramValidColour.ColourMode;
             switch (colourMode)
             {
                 case 0: //x,y
