@@ -99,6 +99,10 @@ namespace Tests
             range.CaptureValidXxx(new ValidByte { ValidWert = 5 });
             range.CaptureValidXxx(new ValidByte { ValidWert = 9 });
             Assert.Equal("5...9 (2)", range.ToString());
+            var items = new Items();
+            items.Add(new ValidByte(new DataItemDiscriptor("level"), items)).ValidWert = 2;
+            items.CaptureValueRange("level", ref range, false);
+            Assert.Equal("2...9 (3)", range.ToString());
 
             var texts = new ValueRange();
             texts.CaptureValidString(new ValidString { ValidText = "Hall" });
@@ -332,6 +336,7 @@ namespace Tests
         {
             Assert.False(Options.GetOptionBool(OptionID.UseLan));
             Assert.True(Options.GetOptionBool(OptionID.StartWithOne));
+            Assert.True(Options.PropOptionData.ExistProperty(OptionID.UseLan, true));
             string text = "Yes", error = null;
             Assert.True(Options.PropOptionData.SetDataItem(OptionID.UseLan, null, ref text, ref error));
             Assert.True(Options.GetOptionBool("useLan"));
