@@ -114,5 +114,45 @@ namespace Common
             minutes = sign * (hours * 60 + mins);
             return true;
         }
+
+        /// <summary>
+        /// Tidies a text: parRemoveSpaces drops every white space, parTrim cuts it at both ends,
+        /// parSingleSpaces turns each run of white space or control characters into one space and
+        /// parOnlyNameCharacters keeps only letters, digits, spaces, '-' and '_'. Null gives "".
+        /// </summary>
+        public static string Cleanup(string text, bool parRemoveSpaces, bool parTrim, bool parSingleSpaces, bool parOnlyNameCharacters)
+        {
+            System.Text.StringBuilder result = new System.Text.StringBuilder();
+            bool lastWasSpace = false;
+            foreach (char c in text ?? string.Empty)
+            {
+                bool space = char.IsWhiteSpace(c) || char.IsControl(c);
+                if ((space && parRemoveSpaces) || (space && parSingleSpaces && lastWasSpace)
+                    || (parOnlyNameCharacters && !space && !char.IsLetterOrDigit(c) && c != '-' && c != '_'))
+                    continue;
+                result.Append(space && parSingleSpaces ? ' ' : c);
+                lastWasSpace = space;
+            }
+            return parTrim ? result.ToString().Trim() : result.ToString();
+        }
+
+        /// <summary>
+        /// A unit title as the adapter stores it: trimmed, white space runs made single spaces;
+        /// parDefaultTitle when nothing is left.
+        /// </summary>
+        public static string CleanUpDaliUnitTitle(string text, string parDefaultTitle)
+        {
+            string result = Cleanup(text, false, true, true, false);
+            return result.Length > 0 ? result : parDefaultTitle;
+        }
+
+        /// <summary>
+        /// The title of a copy: the text with the copy extension appended, e.g. "Hall" and
+        /// " (2)" give "Hall (2)".
+        /// </summary>
+        public static string MakeCopyString(string text, string parCopyExtension)
+        {
+            return (text ?? string.Empty) + parCopyExtension;
+        }
     }
 }

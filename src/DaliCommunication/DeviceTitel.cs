@@ -620,7 +620,7 @@ namespace DaliCommunication
             return result;
         }
 
-        private bool DlgCheckTitelCompare(Element parContainerElement, Element parCheckElement, string parCheckTitel)
+        internal bool DlgCheckTitelCompare(Element parContainerElement, Element parCheckElement, string parCheckTitel)
         {
             DeviceTitel checkContainerElement = parContainerElement as DeviceTitel;
             DeviceTitel checkDeviceTitel = parCheckElement as DeviceTitel;
