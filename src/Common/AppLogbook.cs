@@ -96,6 +96,7 @@ namespace Common
 		public void Initialize(string path)
 		{
 			disposed = false;
+			terminateEvent.Reset();
 			this.path = path;
 			// FileMode.Create empties any existing log, so each Initialize starts a new file; only
 			// the timed reopen appends.
@@ -109,6 +110,10 @@ namespace Common
 			disposed = true;
 			server.Terminate = true;
 			terminateEvent.Set();
+			// Wait for the server thread to end (StopThread nulls only the local copy), so it no
+			// longer flushes or reopens the writer while the rest is written and closed here.
+			ThreadEx stopped = server;
+			ThreadEx.StopThread(ref stopped, queue);
 			// Remaining messages are written with notify false, so listeners are not called during
 			// shutdown.
 			while (0 < queue.Count) {
