@@ -223,6 +223,16 @@ namespace Common
             return null;
         }
 
+        /// <summary>
+        /// The data item of that name as text, asked with this element's descriptor of the name
+        /// (a plain one when it lists none).
+        /// </summary>
+        public StringObject GetDataItemStringObject(string parName)
+        {
+            DataItemDiscriptor discriptor = GetDataItemDiscriptorByName(parName);
+            return GetDataItemStringObject(discriptor ?? new DataItemDiscriptor(parName));
+        }
+
         public virtual void FillDataItemDiscriptorList(DataItemDiscriptorList list, bool onlyDefault, int deep, int deepMax)
         {
         }

@@ -10,6 +10,11 @@ namespace Common.Forms
         ErrorContainer errorContainer = null;
         private bool flagDaliDeviceInfos = false;
 
+        /// <summary>
+        /// The HTML page of the last report shown (the browser has no engine under Mono).
+        /// </summary>
+        public string ReportHtml { get; private set; }
+
         private System.ComponentModel.IContainer components = null;
         private Button btn_Ok;
         private WebBrowser webBrowser;
@@ -143,6 +148,7 @@ namespace Common.Forms
             {
                 ReportGeneratorHTML reportGeneratorHTML = new ReportGeneratorHTML();
                 string html = reportGeneratorHTML.GenerateHTML(reportSectionRoot);
+                ReportHtml = html;
                 SetHtml(html);
             }
         }
