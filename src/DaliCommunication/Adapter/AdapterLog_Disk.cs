@@ -132,7 +132,7 @@ namespace DaliCommunication.Adapter
           return sb.ToString();
 
         default:
-          sb.Append("Error");
+          sb.Append("Error]");
           return sb.ToString();
       }
 
