@@ -111,6 +111,25 @@ namespace Tests
             Assert.Equal(start.AddMilliseconds(10030), gen.MakeDaliItem(b).absoluteTime);
         }
 
+        [Fact]
+        public void J8_ValidDaliEventTypeSettersDifferInStateAndMessage()
+        {
+            var room = new Room("room");
+            var received = new List<string>();
+            new MessageListenerHelper(null, m => received.Add(m.name), TypeMessageFilter.All, null, "bus").Connect(room);
+            var value = new ValidDaliEventType(new DataItemDiscriptor("spy"), room);
+            value.Wert = TypeDaliEventType.SpyOn;
+            ChangeMessageCenter.Action();
+            Assert.Empty(received);
+            value.ValidUnchangedWert = TypeDaliEventType.SpyOff;
+            Assert.False(value.Valid);
+            ChangeMessageCenter.Action();
+            Assert.Equal(new[] { "spy" }, received);
+            value.SetValidDaliEventType = new ValidDaliEventType { ValidWert = TypeDaliEventType.Gtin };
+            Assert.True(value.Valid);
+            Assert.Equal("Gtin", value.ToStringObject().Text);
+        }
+
         private static string Item(Element log, string name)
         {
             return log.GetDataItemStringObject(new DataItemDiscriptor(name))?.ToString();
