@@ -215,7 +215,7 @@ namespace UsbAdapterDriver
 
         private void DaliEvent(byte[] report, List<byte[]> answers)
         {
-            if (report.Length < 12 || report[1] >= PortCount)
+            if (report.Length < 11 || report[1] >= PortCount)
                 return;
             byte code = report[2];
             if (code >= 0x10 && code <= 0x12)

@@ -68,6 +68,14 @@ namespace Common
             list.Add(item);
         }
 
+        /// <summary>
+        /// Adds a plain descriptor of this name.
+        /// </summary>
+        public void AddItem(string name)
+        {
+            list.Add(new DataItemDiscriptor(name));
+        }
+
         public void AddList(DataItemDiscriptorList other)
         {
             if (other != null)

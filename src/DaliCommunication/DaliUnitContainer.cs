@@ -265,7 +265,7 @@ namespace DaliCommunication
     }
     public bool ReadFile(string fileName)
     {
-      XmlReader xmlReader = new XmlReader();
+      XmlReader xmlReader = new XmlReader(fileName);
       bool ret = ReadFile(xmlReader, fileName);
 
       xmlReader.Xml.Close();

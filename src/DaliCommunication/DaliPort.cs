@@ -1,0 +1,51 @@
+using Common;
+using DaliCommunication.Adapter;
+
+namespace DaliCommunication
+{
+    /// <summary>
+    /// One DALI line of a unit: sends DaliEvents through the unit's adapter and keeps the line's
+    /// bus voltage as the adapter reports it.
+    /// </summary>
+    public class DaliPort : Element
+    {
+        public byte port;
+        public Adapter_Base adapter;
+        public ValidBool daliVoltage;
+
+        public DaliPort(byte port)
+        {
+            xmlName = "DaliPort";
+            name = "Port " + DaliHelper.PortToString(port);
+            this.port = port;
+            daliVoltage = new ValidBool(new DataItemDiscriptor("daliVoltage"), this);
+        }
+
+        /// <summary>
+        /// False without an adapter or when the adapter cannot send the event.
+        /// </summary>
+        public bool SendDaliEvent(DaliEvent daliEvent, object tag)
+        {
+            return adapter != null && adapter.SendDaliEvent(port, daliEvent, tag);
+        }
+
+        /// <summary>
+        /// An event the adapter received on this line.
+        /// </summary>
+        public void ReceiveDaliEvent(DaliEvent daliEvent)
+        {
+            if (daliEvent.type == TypeDaliEventType.LineVoltageOn)
+                daliVoltage.ValidWert = true;
+            else if (daliEvent.type == TypeDaliEventType.LineVoltageOff)
+                daliVoltage.ValidWert = false;
+        }
+
+        /// <summary>
+        /// Offline the bus voltage is unknown.
+        /// </summary>
+        public void GoOffline()
+        {
+            daliVoltage.Clear();
+        }
+    }
+}
