@@ -80,6 +80,7 @@ namespace Tests
                 Assert.Equal("Hall", pro.titel.Text);
                 Assert.Equal("Magic", magic.titel.Text);
                 Assert.True(pro.IsOnline() && magic.IsOnline());
+                Assert.Equal((AccessRight)0x1F, units.AccessRightMaxActual);
 
                 DaliUnitCenter.ReadDevices(AdapterDevice.Professional | AdapterDevice.Magic, false, false, true);
                 Assert.Equal(2, units.Count);
