@@ -23,6 +23,12 @@ namespace Tests
         const string MagicSerial = "00000000000B0002";
         const string Both = "Professional:" + ProSerial + ":Hall;Magic:" + MagicSerial;
 
+        public UnitTests()
+        {
+            // As a program does at its start: the language first, so the editors load their texts.
+            ResourceManager.Language = "en";
+        }
+
         public void Dispose()
         {
             DaliUnitCenter.RemoveAll();
