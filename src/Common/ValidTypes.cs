@@ -27,7 +27,7 @@ namespace Common
     /// </summary>
     public class ValidValue<T> : ValidBase where T : IConvertible, IEquatable<T>
     {
-        protected T wert;
+        public T wert;
 
         public ValidValue() { }
 

@@ -128,11 +128,11 @@ namespace DaliCommunication
                 if (randomAddress.Valid == true)
                 {
                     StringBuilder text = new StringBuilder();
-                    text.Append(((randomAddress.Wert & 0x00FF0000) >> 16).ToString());
+                    text.Append(((randomAddress.wert & 0x00FF0000) >> 16).ToString());
                     text.Append("-");
-                    text.Append(((randomAddress.Wert & 0x0000FF00) >> 8).ToString());
+                    text.Append(((randomAddress.wert & 0x0000FF00) >> 8).ToString());
                     text.Append("-");
-                    text.Append((randomAddress.Wert & 0x000000FF).ToString());
+                    text.Append((randomAddress.wert & 0x000000FF).ToString());
                     return text.ToString();
                 }
                 return string.Empty;
