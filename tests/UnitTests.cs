@@ -19,9 +19,9 @@ namespace Tests
     /// </summary>
     public class UnitTests : IDisposable
     {
-        const string ProSerial = "00000000000A0001";
-        const string MagicSerial = "00000000000B0002";
-        const string Both = "Professional:" + ProSerial + ":Hall;Magic:" + MagicSerial;
+        internal const string ProSerial = "00000000000A0001";
+        internal const string MagicSerial = "00000000000B0002";
+        internal const string Both = "Professional:" + ProSerial + ":Hall;Magic:" + MagicSerial;
 
         public UnitTests()
         {
@@ -36,7 +36,7 @@ namespace Tests
             UsbDeviceList.GetDevices();
         }
 
-        static void Attach(string setting)
+        internal static void Attach(string setting)
         {
             Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, setting);
         }

@@ -65,7 +65,7 @@ namespace DaliCommunication
 
     public bool ReadFile(string fileName)
     {
-      return true;
+      return daliUnitContainer.ReadFile(fileName);
 
     }
 
