@@ -152,21 +152,7 @@ namespace Common
         public Element UserGetElementByXmlName(string xmlName, int index)
         {
             int found = 0;
-            return FindUser(xmlName, index, ref found);
-        }
-
-        private Element FindUser(string xmlName, int index, ref int found)
-        {
-            for (int i = 0; i < UserCount; i++)
-            {
-                Element user = users[i];
-                if (user.xmlName == xmlName && found++ == index)
-                    return user;
-                Element result = user.FindUser(xmlName, index, ref found);
-                if (result != null)
-                    return result;
-            }
-            return null;
+            return FindByXmlName(xmlName, index, ref found, true);
         }
 
         /// <summary>
@@ -175,17 +161,18 @@ namespace Common
         public Element GetElementByXmlName(string xmlName, int index)
         {
             int found = 0;
-            return FindElement(xmlName, index, ref found);
+            return FindByXmlName(xmlName, index, ref found, false);
         }
 
-        private Element FindElement(string xmlName, int index, ref int found)
+        private Element FindByXmlName(string xmlName, int index, ref int found, bool upward)
         {
-            for (int i = 0; i < Count; i++)
+            List<Element> list = upward ? users : container;
+            for (int i = 0; list != null && i < list.Count; i++)
             {
-                Element element = container[i];
+                Element element = list[i];
                 if (element.xmlName == xmlName && found++ == index)
                     return element;
-                Element result = element.FindElement(xmlName, index, ref found);
+                Element result = element.FindByXmlName(xmlName, index, ref found, upward);
                 if (result != null)
                     return result;
             }
