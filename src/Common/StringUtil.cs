@@ -12,13 +12,8 @@ namespace Common
         /// </summary>
         public static byte StringToByte(string text)
         {
-            byte value;
-            if (text == null)
-                return 0;
-            text = text.Trim();
-            if (text.StartsWith("0x", System.StringComparison.OrdinalIgnoreCase))
-                return byte.TryParse(text.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value) ? value : (byte)0;
-            return byte.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : (byte)0;
+            int value = StringToInt(text);
+            return (value >= byte.MinValue && value <= byte.MaxValue) ? (byte)value : (byte)0;
         }
 
         /// <summary>
