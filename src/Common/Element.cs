@@ -360,5 +360,27 @@ namespace Common
         }
 
         #endregion
+
+        #region Scanning
+
+        /// <summary>
+        /// Asks for the next sequence a scan needs for this element; by default there is nothing
+        /// to ask.
+        /// </summary>
+        public virtual DaliCommunication.TypeQueryDataItemResult ScanStep(DaliCommunication.ScanManager_Base scanManager)
+        {
+            return DaliCommunication.TypeQueryDataItemResult.Ok;
+        }
+
+        /// <summary>
+        /// Takes a sequence's result into this element; true when a further query follows. By
+        /// default no result is taken.
+        /// </summary>
+        public virtual bool SetScanStepResult(DaliCommunication.ScanManager_Base scanManager, DaliCommunication.DaliSequence sequence)
+        {
+            return false;
+        }
+
+        #endregion
     }
 }

@@ -30,6 +30,15 @@ namespace DaliCommunication
         }
 
         /// <summary>
+        /// Hands the sequence to the adapter, which sends its steps on this line and tells the
+        /// outcome to the sequence's dlgResult. False at once without an open adapter.
+        /// </summary>
+        public bool SendSequence(DaliSequence sequence)
+        {
+            return adapter != null && adapter.SendSequence(port, sequence);
+        }
+
+        /// <summary>
         /// An event the adapter received on this line.
         /// </summary>
         public void ReceiveDaliEvent(DaliEvent daliEvent)

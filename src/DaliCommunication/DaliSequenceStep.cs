@@ -11,6 +11,8 @@ namespace DaliCommunication
         public DaliEvent daliEvent;
         public DaliEvent reply;
         public object tag;
+        /// <summary>The device should answer the frame (a query).</summary>
+        public bool answerExpected;
 
         public DaliSequenceStep(DaliEvent daliEvent, object tag)
         {

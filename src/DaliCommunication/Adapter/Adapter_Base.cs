@@ -103,6 +103,15 @@ namespace DaliCommunication.Adapter
         }
 
         /// <summary>
+        /// Queues a sequence for this port; its dlgResult gets the outcome. False when nothing
+        /// can be sent.
+        /// </summary>
+        public virtual bool SendSequence(byte port, DaliSequence sequence)
+        {
+            return false;
+        }
+
+        /// <summary>
         /// Queues an option; dlgResult gets the answer. When nothing can be sent, dlgResult hears
         /// of a time-out at once and false is returned.
         /// </summary>

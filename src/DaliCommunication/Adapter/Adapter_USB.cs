@@ -9,11 +9,13 @@ namespace DaliCommunication.Adapter
 {
     /// <summary>
     /// An adapter on USB. It writes reports to the device through the driver and reads its
-    /// answers on a reader thread; options and queued title writes go out one at a time on a
-    /// sender thread. Reports to the device (byte 0): 0x01 identify, 0x02 read title, 0x03 write
-    /// title, 0x04 option, 0x05 DALI event (port code b0 b1 b2 bitSize time); from the device:
-    /// 0x80 DALI event, 0x81 end of identify, 0x82 title, 0x83 write result, 0x84 option answer,
-    /// 0x85 text message.
+    /// answers on a reader thread; options, queued title writes and DALI sequences go out one at
+    /// a time on a sender thread. Reports to the device (byte 0): 0x01 identify, 0x02 read title,
+    /// 0x03 write title, 0x04 option, 0x05 DALI event (port code b0 b1 b2 bitSize time), 0x06
+    /// sequence step (port id(2) bitSize b0 b1 b2 flags: 1 answer expected, 2 vendor frame); from
+    /// the device: 0x80 DALI event, 0x81 end of identify, 0x82 title, 0x83 write result, 0x84
+    /// option answer, 0x85 text message, 0x86 step result (port id(2) status reply; status 0
+    /// sent, 1 no answer, 2 refused).
     /// </summary>
     public class Adapter_USB : Adapter_Base
     {
@@ -55,6 +57,8 @@ namespace DaliCommunication.Adapter
         private byte expectedAnswer;
         private byte[] answer;
         private readonly Queue<Action> queue = new Queue<Action>();
+        private readonly List<KeyValuePair<byte, DaliSequence>> sequences = new List<KeyValuePair<byte, DaliSequence>>();
+        private ushort stepId;
 
         public Adapter_USB(Adapter_BaseScan scan, bool addHandler)
         {
@@ -154,10 +158,23 @@ namespace DaliCommunication.Adapter
             Close();
         }
 
+        /// <summary>
+        /// Waiting sequences are dropped too; each tells its dlgResult NotSent.
+        /// </summary>
         public override void ClearBuffer()
         {
+            List<KeyValuePair<byte, DaliSequence>> dropped;
             lock (queueLock)
+            {
                 queue.Clear();
+                dropped = new List<KeyValuePair<byte, DaliSequence>>(sequences);
+                sequences.Clear();
+            }
+            foreach (KeyValuePair<byte, DaliSequence> item in dropped)
+            {
+                if (item.Value.dlgResult != null)
+                    item.Value.dlgResult(item.Key, TypeSequenceResult.NotSent, item.Value);
+            }
         }
 
         public override bool ReadDeviceTitel(bool parHandOnToUnit, Adapter_BaseScan scan, bool parKeepOpen)
@@ -232,6 +249,75 @@ namespace DaliCommunication.Adapter
                     dlgResult(data, tag, result == null);
             });
             return true;
+        }
+
+        /// <summary>
+        /// Queues the sequence; false when offline.
+        /// </summary>
+        public override bool SendSequence(byte port, DaliSequence sequence)
+        {
+            if (!Online || sequence == null)
+                return false;
+            lock (queueLock)
+                sequences.Add(new KeyValuePair<byte, DaliSequence>(port, sequence));
+            Enqueue(SendNextSequence);
+            return true;
+        }
+
+        /// <summary>
+        /// Sends the most urgent waiting sequence (of equal ones the earliest) step by step,
+        /// stopping at a step the device refuses or does not report, and tells its dlgResult.
+        /// </summary>
+        private void SendNextSequence()
+        {
+            KeyValuePair<byte, DaliSequence> next;
+            lock (queueLock)
+            {
+                if (sequences.Count == 0)
+                    return;
+                int best = 0;
+                for (int i = 1; i < sequences.Count; i++)
+                {
+                    if (sequences[i].Value.priority < sequences[best].Value.priority)
+                        best = i;
+                }
+                next = sequences[best];
+                sequences.RemoveAt(best);
+            }
+            TypeSequenceResult result = TypeSequenceResult.Ok;
+            foreach (DaliSequenceStep step in next.Value.steps)
+            {
+                result = SendStep(next.Key, step);
+                if (result != TypeSequenceResult.Ok)
+                    break;
+            }
+            if (next.Value.dlgResult != null)
+                next.Value.dlgResult(next.Key, result, next.Value);
+        }
+
+        /// <summary>
+        /// A query's answer goes into the step's reply (ReplyTimeOut when none came).
+        /// </summary>
+        private TypeSequenceResult SendStep(byte port, DaliSequenceStep step)
+        {
+            DaliEvent frame = step.daliEvent;
+            ushort id = ++stepId;
+            byte flags = (byte)((step.answerExpected ? 1 : 0) | (frame.type == TypeDaliEventType.Osram ? 2 : 0));
+            byte[] result = Request(new byte[] { 0x06, port, (byte)id, (byte)(id >> 8), frame.bitSize, frame.b0, frame.b1, frame.b2, flags }, 0x86);
+            if (result == null || result.Length < 6 || result[1] != port || result[2] != (byte)id || result[3] != (byte)(id >> 8))
+                return TypeSequenceResult.TimeOut;
+            if (result[4] == 2)
+                return TypeSequenceResult.Refused;
+            if (result[4] == 1)
+            {
+                step.reply = new DaliEvent(TypeDaliEventType.ReplyTimeOut);
+            }
+            else if (step.answerExpected)
+            {
+                step.reply = new DaliEvent(TypeDaliEventType.Reply);
+                step.reply.b0 = result[5];
+            }
+            return TypeSequenceResult.Ok;
         }
 
         private void Enqueue(Action action)
