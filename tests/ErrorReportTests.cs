@@ -105,8 +105,9 @@ namespace Tests
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += (s, e) =>
                 {
+                    // Waits until the shown dialog has built its report.
                     var dialog = Application.OpenForms.OfType<ErrorContainerResultForm>().FirstOrDefault();
-                    if (dialog == null)
+                    if (dialog == null || dialog.ReportHtml == null)
                         return;
                     timer.Stop();
                     var ok = dialog.Controls.OfType<Button>().Single();

@@ -246,11 +246,12 @@ namespace Tests
             Assert.All(outcome.Values, r => Assert.Equal(TypeSequenceResult.Ok, r));
 
             order.Clear();
-            for (int i = 0; i < 20; i++)
+            // Far more steps than go out before Close: the last ones are still waiting then.
+            for (int i = 0; i < 200; i++)
                 Port(2).SendSequence(make("n" + i, TypePriority.Second));
             unit.Close();
-            Assert.Equal(20, order.Count);
-            Assert.Equal(TypeSequenceResult.NotSent, outcome["n19"]);
+            Assert.Equal(200, order.Count);
+            Assert.Equal(TypeSequenceResult.NotSent, outcome["n199"]);
         }
     }
 }
