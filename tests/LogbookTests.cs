@@ -61,7 +61,7 @@ namespace Tests
         [Fact]
         public void J1_AutoSetLogfileNameMakesItsFolderAndLogsTheStart()
         {
-            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SYROVIO");
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Const.T_CompanyName);
             bool existed = Directory.Exists(folder);
             try
             {

@@ -299,7 +299,7 @@ namespace Tests
             DeviceDataProvider provider = DeviceDataProviderCenter.deviceDataProvider;
             Assert.Equal("32", provider.GetInfoAsString("channelSize", DeviceDataProvider.Gtin_DaliPro_EcuGateway, (byte)3));
             Assert.Equal("Encoder", provider.GetInfoAsString("titelBase", DeviceDataProvider.Gtin_DaliPro_EcuGateway, DeviceDataProvider.Gtin_Ecu_Glastouch_6TR, (byte)8));
-            Assert.Equal("SYROVIO device", provider.GetInfoAsString("productName", "4008321478948"));
+            Assert.Equal(Const.T_CompanyName + " device", provider.GetInfoAsString("productName", "4008321478948"));
             Assert.Null(provider.GetInfoAsString("productName", "MASK"));
         }
     }
