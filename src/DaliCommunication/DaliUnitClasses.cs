@@ -138,22 +138,26 @@ namespace DaliCommunication
 
             if (adapter != null)
             {
-                done = adapter.Open();
-                if (done)
+                // The callback and its timer are in place before the adapter opens, since the
+                // adapter's open-time read may finish before adapter.Open returns.
+                dlgDaliUnitOpenResult = parDlgDaliUnitOpenResult;
+                if (dlgDaliUnitOpenResult != null)
                 {
-                    dlgDaliUnitOpenResult = parDlgDaliUnitOpenResult;
-                    if (dlgDaliUnitOpenResult != null)
-                    {
-                        // One-shot timer: it fires once after 1000 ms and has no period. The
-                        // callback gets either true from InternOpenParameterReadFinished or false
-                        // from the timeout.
-                        openResultTimeOut = new System.Threading.Timer(new System.Threading.TimerCallback(DlgOpenResultTimeOut), null, 1000, System.Threading.Timeout.Infinite);
-                    }
+                    // One-shot timer: it fires once after 1000 ms and has no period. The
+                    // callback gets either true from InternOpenParameterReadFinished or false
+                    // from the timeout.
+                    openResultTimeOut = new System.Threading.Timer(new System.Threading.TimerCallback(DlgOpenResultTimeOut), null, 1000, System.Threading.Timeout.Infinite);
                 }
-                else
+                done = adapter.Open();
+                if (!done)
                 {
-                    // A failed adapter open clears the callback, so a late
+                    // A failed adapter open clears the callback and its timer, so a late
                     // InternOpenParameterReadFinished cannot report against this attempt.
+                    if (openResultTimeOut != null)
+                    {
+                        openResultTimeOut.Dispose();
+                        openResultTimeOut = null;
+                    }
                     dlgDaliUnitOpenResult = null;
                 }
             }
