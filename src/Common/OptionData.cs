@@ -139,12 +139,8 @@ namespace Common
 
         private double GetOptionNumber(string parName)
         {
-            foreach (ValidBase item in dataItems)
-            {
-                if (item.Name == parName)
-                    return item.Valid ? item.ToDouble() : 0;
-            }
-            return 0;
+            ValidBase item = GetParameterByName(parName);
+            return item != null && item.Valid ? item.ToDouble() : 0;
         }
 
         /// <summary>
