@@ -110,7 +110,10 @@ namespace Common
             return index;
         }
 
-        private void ForwardChangeMessage(ChangeMessage message)
+        /// <summary>
+        /// Hands a message heard from a child on to this element's listeners, one jump further.
+        /// </summary>
+        internal void ForwardChangeMessage(ChangeMessage message)
         {
             ChangeMessage forward = new ChangeMessage(message);
             forward.jumps = (byte)(message.jumps + 1);

@@ -81,7 +81,7 @@ namespace Common
             name = Const.Name_OptionData;
             owner = parOwner;
             if (owner != null)
-                changeMessageListener.Add(ForwardToOwner, TypeMessageFilter.All, null, name);
+                changeMessageListener.Add(owner.ForwardChangeMessage, TypeMessageFilter.All, null, name);
 
             foreach (DataItemDiscriptor discriptor in dataItemList.list)
             {
@@ -150,16 +150,9 @@ namespace Common
         {
             if (owner != null)
             {
-                changeMessageListener.Remove(ForwardToOwner);
+                changeMessageListener.Remove(owner.ForwardChangeMessage);
                 owner = null;
             }
-        }
-
-        private void ForwardToOwner(ChangeMessage message)
-        {
-            ChangeMessage forward = new ChangeMessage(message);
-            forward.jumps = (byte)(message.jumps + 1);
-            owner.SendMessage(forward);
         }
     }
 }
