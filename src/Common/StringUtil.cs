@@ -22,12 +22,8 @@ namespace Common
         public static int StringToInt(string text)
         {
             int value;
-            if (text == null)
-                return 0;
-            text = text.Trim();
-            if (text.StartsWith("0x", System.StringComparison.OrdinalIgnoreCase))
-                return int.TryParse(text.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value) ? value : 0;
-            return int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
+            TryStringToInt(text, out value);
+            return value;
         }
 
         /// <summary>
@@ -148,6 +144,20 @@ namespace Common
         public static string MakeCopyString(string text, string parCopyExtension)
         {
             return (text ?? string.Empty) + parCopyExtension;
+        }
+
+        /// <summary>
+        /// Reads a decimal int, or hexadecimal after "0x"; false (and 0) for text that is no int.
+        /// </summary>
+        public static bool TryStringToInt(string text, out int value)
+        {
+            value = 0;
+            if (text == null)
+                return false;
+            text = text.Trim();
+            if (text.StartsWith("0x", System.StringComparison.OrdinalIgnoreCase))
+                return int.TryParse(text.Substring(2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value);
+            return int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value);
         }
     }
 }

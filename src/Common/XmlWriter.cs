@@ -68,13 +68,10 @@ namespace Common
             string text = reader.GetAttribute(name);
             if (text == null)
                 return false;
-            NumberStyles style = NumberStyles.Integer;
-            if (text.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
-            {
-                text = text.Substring(2);
-                style = NumberStyles.HexNumber;
-            }
-            return byte.TryParse(text, style, CultureInfo.InvariantCulture, out value);
+            int number;
+            bool ok = StringUtil.TryStringToInt(text, out number) && number >= byte.MinValue && number <= byte.MaxValue;
+            value = ok ? (byte)number : (byte)0;
+            return ok;
         }
     }
 }
