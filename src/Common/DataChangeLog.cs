@@ -7,8 +7,8 @@ namespace Common
     {
         public DataChangeLog()
         {
-            xmlName = "DataChangeLog";
-            name = xmlName;
+            xmlName = Const.XML_DataChangeLog;
+            name = Const.Name_DataChangeLog;
         }
     }
 }
