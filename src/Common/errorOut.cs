@@ -3,7 +3,7 @@ using System;
 namespace Common
 {
     /// <summary>
-    /// Reports an exception that the code catches: to the debug output and the protocol.
+    /// Reports an exception that the code catches to the debug output.
     /// </summary>
     public class errorOut
     {
