@@ -11,10 +11,6 @@ namespace Common
         /// <summary>Levels per decade of the DALI curve: 253 steps span 0.1 % to 100 %.</summary>
         private const double LevelsPerDecade = 253.0 / 3.0;
 
-        public DimmFunction()
-        {
-        }
-
         public StringObject ToStringObject(ValueRange parValueRange)
         {
             if (parValueRange == null)
