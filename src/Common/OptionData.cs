@@ -81,7 +81,7 @@ namespace Common
             name = Const.Name_OptionData;
             owner = parOwner;
             if (owner != null)
-                changeMessageListener.Add(ForwardToOwner, TypeMessageFilter.All, null, name);
+                changeMessageListener.Add(owner.ForwardChangeMessage, TypeMessageFilter.All, null, name);
 
             foreach (DataItemDiscriptor discriptor in dataItemList.list)
             {
@@ -139,12 +139,8 @@ namespace Common
 
         private double GetOptionNumber(string parName)
         {
-            foreach (ValidBase item in dataItems)
-            {
-                if (item.Name == parName)
-                    return item.Valid ? item.ToDouble() : 0;
-            }
-            return 0;
+            ValidBase item = GetParameterByName(parName);
+            return item != null && item.Valid ? item.ToDouble() : 0;
         }
 
         /// <summary>
@@ -154,16 +150,9 @@ namespace Common
         {
             if (owner != null)
             {
-                changeMessageListener.Remove(ForwardToOwner);
+                changeMessageListener.Remove(owner.ForwardChangeMessage);
                 owner = null;
             }
-        }
-
-        private void ForwardToOwner(ChangeMessage message)
-        {
-            ChangeMessage forward = new ChangeMessage(message);
-            forward.jumps = (byte)(message.jumps + 1);
-            owner.SendMessage(forward);
         }
     }
 }
