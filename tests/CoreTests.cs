@@ -29,6 +29,23 @@ namespace Tests
         }
     }
 
+    /// <summary>
+    /// Waits for what the library's background threads do.
+    /// </summary>
+    internal static class Wait
+    {
+        /// <summary>
+        /// Polls the condition until it holds, for at most 30 s (CI shares two cores), then asserts it.
+        /// </summary>
+        public static void For(Func<bool> condition)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < 30000)
+                System.Threading.Thread.Sleep(10);
+            Assert.True(condition());
+        }
+    }
+
     public class CoreTests
     {
         private static List<ChangeMessage> Listen(Element element, TypeMessageFilter filter, StringContainer names)

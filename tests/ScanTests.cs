@@ -74,7 +74,7 @@ namespace Tests
             unit.SetAdapter(Adapter_Base.ConnectToDevice(scan, true));
             bool? opened = null;
             Assert.True(unit.Open((u, r) => opened = r));
-            WaitFor(() => opened.HasValue);
+            Wait.For(() => opened.HasValue);
             Assert.True(opened.Value);
         }
 
@@ -83,13 +83,6 @@ namespace Tests
             unit.adapter.AdapterTerminate();
             Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, null);
             UsbDeviceList.GetDevices();
-        }
-
-        static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 500 && !condition(); i++)
-                Thread.Sleep(10);
-            Assert.True(condition());
         }
 
         DaliPort Port(int i)
@@ -123,7 +116,7 @@ namespace Tests
             ScanManager_List scan = new ScanManager_List(Items(), Tree(), Port(0), (ok, tag) => { lock (results) results.Add(ok); }, progress, 0);
             Assert.Equal(7u, progress.progressChannel[0].stepCount);
             scan.Start();
-            WaitFor(() => results.Count > 0);
+            Wait.For(() => results.Count > 0);
             Thread.Sleep(50);
             return results;
         }
@@ -170,7 +163,7 @@ namespace Tests
 
             Assert.True(scan.Start());
             Assert.False(scan.Start());
-            WaitFor(() => results.Count > 0);
+            Wait.For(() => results.Count > 0);
             Thread.Sleep(50);
             Assert.Equal(new[] { true }, results);
             Assert.Equal(2 * 3 * 6, visits.Count);
@@ -186,7 +179,7 @@ namespace Tests
             List<bool> results = new List<bool>();
             ScanManager_Base scan = new ScanManager_Base(probe, Port(1), "item", (ok, tag) => results.Add(ok));
             Assert.False(scan.IfGearFactoryModeEnabled());
-            WaitFor(() => results.Count > 0);
+            Wait.For(() => results.Count > 0);
             Assert.True(scan.IfGearFactoryModeEnabled());
             Thread.Sleep(50);
             Assert.Equal(new[] { true }, results);
@@ -199,7 +192,7 @@ namespace Tests
             UsbDeviceList.FindAdapter(Serial).SetLineVoltage(3, false);
             scan = new ScanManager_Base(probe, Port(3), "item", (ok, tag) => results.Add(ok));
             scan.IfGearFactoryModeEnabled();
-            WaitFor(() => results.Count == 2);
+            Wait.For(() => results.Count == 2);
             Assert.False(results[1]);
             Assert.Single(probe.results);
         }
@@ -241,7 +234,7 @@ namespace Tests
             foreach (string label in new[] { "a", "b", "c" })
                 Assert.True(Port(0).SendSequence(make(label, TypePriority.Fifth)));
             Assert.True(Port(0).SendSequence(make("urgent", TypePriority.First)));
-            WaitFor(() => order.Count == 4);
+            Wait.For(() => order.Count == 4);
             Assert.True(order.IndexOf("urgent") < order.IndexOf("c"));
             Assert.All(outcome.Values, r => Assert.Equal(TypeSequenceResult.Ok, r));
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Common;
 using DaliCommunication;
 using DaliCommunication.Adapter;
@@ -41,13 +40,6 @@ namespace Tests
             Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, setting);
         }
 
-        static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-                Thread.Sleep(10);
-            Assert.True(condition());
-        }
-
         /// <summary>
         /// A unit for the attached adapter of this kind, opened, with the open-time read done.
         /// </summary>
@@ -58,7 +50,7 @@ namespace Tests
             unit.SetAdapter(Adapter_Base.ConnectToDevice(scan, true));
             bool? result = null;
             Assert.True(unit.Open((u, r) => result = r));
-            WaitFor(() => result.HasValue);
+            Wait.For(() => result.HasValue);
             Assert.True(result.Value);
             return unit;
         }
@@ -145,7 +137,7 @@ namespace Tests
             Assert.Equal("Hall East", value);
             value = " Hall  East";
             Assert.True(unit.SetDataItem("titel", titel, ref value, ref error));
-            WaitFor(() => UsbDeviceList.FindAdapter(ProSerial).Title == "Hall East" && unit.titel.Text == "Hall East");
+            Wait.For(() => UsbDeviceList.FindAdapter(ProSerial).Title == "Hall East" && unit.titel.Text == "Hall East");
 
             unit.Close();
             Assert.False(unit.IsOnline());
@@ -177,7 +169,7 @@ namespace Tests
             DaliUnit_Base unit = OpenUnit(AdapterDevice.Professional);
             Assert.True(unit.IsDaliVoltageOk());
             UsbDeviceList.FindAdapter(ProSerial).SetLineVoltage(2, false);
-            WaitFor(() => !unit.IsDaliVoltageOk());
+            Wait.For(() => !unit.IsDaliVoltageOk());
 
             Attach("Magic:" + MagicSerial);
             Assert.Single(Adapter_Base.ScanDevices(AdapterDevice.Professional | AdapterDevice.Magic, IntPtr.Zero, false));
@@ -193,7 +185,7 @@ namespace Tests
             string received = null;
             unit.OnReceiveTextMessage += t => received = t;
             UsbDeviceList.FindAdapter(MagicSerial).SendTextMessage("boot ok");
-            WaitFor(() => received == "boot ok");
+            Wait.For(() => received == "boot ok");
             unit.Close();
         }
 
@@ -212,9 +204,9 @@ namespace Tests
             Assert.True(properties.daylightSavingTimeEnabled.Valid && properties.daylightSavingTimeEnabled.Wert);
 
             properties.SetSpyMode(2);
-            WaitFor(() => properties.SpyEnabled);
+            Wait.For(() => properties.SpyEnabled);
             properties.SetDaylightSavingTime(false);
-            WaitFor(() => !properties.daylightSavingTimeEnabled.Wert);
+            Wait.For(() => !properties.daylightSavingTimeEnabled.Wert);
             Assert.Equal(1, UsbDeviceList.FindAdapter(ProSerial).GetOption(13)[0]);
             unit.Close();
 

@@ -64,8 +64,7 @@ namespace Tests
             progress.OnCancelProgress += inAnyCase => Interlocked.Increment(ref calls);
             progress.CancelAction();
             Assert.Equal(1, calls);
-            for (int i = 0; i < 50 && calls < 2; i++)
-                Thread.Sleep(100);
+            Wait.For(() => calls >= 2);
             Assert.Equal(2, calls);
             Assert.Null(progress.timeOutTimer);
         }
