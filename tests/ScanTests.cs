@@ -68,14 +68,8 @@ namespace Tests
         public ScanTests()
         {
             ResourceManager.Language = "en";
-            Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, "Professional:" + Serial);
-            Adapter_BaseScan scan = Adapter_Base.ScanDevices(AdapterDevice.Professional, IntPtr.Zero, false).Single();
-            unit = DaliUnit_Helper.CreateDaliUnit(scan.unitType);
-            unit.SetAdapter(Adapter_Base.ConnectToDevice(scan, true));
-            bool? opened = null;
-            Assert.True(unit.Open((u, r) => opened = r));
-            Wait.For(() => opened.HasValue);
-            Assert.True(opened.Value);
+            UnitTests.Attach("Professional:" + Serial);
+            unit = UnitTests.OpenUnit(AdapterDevice.Professional);
         }
 
         public void Dispose()

@@ -43,7 +43,7 @@ namespace Tests
         /// <summary>
         /// A unit for the attached adapter of this kind, opened, with the open-time read done.
         /// </summary>
-        static DaliUnit_Base OpenUnit(AdapterDevice kind)
+        internal static DaliUnit_Base OpenUnit(AdapterDevice kind)
         {
             Adapter_BaseScan scan = Adapter_Base.ScanDevices(kind, IntPtr.Zero, false).Single();
             DaliUnit_Base unit = DaliUnit_Helper.CreateDaliUnit(scan.unitType);
