@@ -41,17 +41,26 @@ namespace Tests
         }
 
         /// <summary>
-        /// A unit for the attached adapter of this kind, opened, with the open-time read done.
+        /// A unit for the attached adapter of this kind, not opened.
         /// </summary>
-        internal static DaliUnit_Base OpenUnit(AdapterDevice kind)
+        static DaliUnit_Base UnitFor(AdapterDevice kind)
         {
             Adapter_BaseScan scan = Adapter_Base.ScanDevices(kind, IntPtr.Zero, false).Single();
             DaliUnit_Base unit = DaliUnit_Helper.CreateDaliUnit(scan.unitType);
             unit.SetAdapter(Adapter_Base.ConnectToDevice(scan, true));
-            bool? result = null;
-            Assert.True(unit.Open((u, r) => result = r));
-            Wait.For(() => result.HasValue);
-            Assert.True(result.Value);
+            return unit;
+        }
+
+        /// <summary>
+        /// A unit for the attached adapter of this kind, opened, with the open-time read done: its
+        /// last option (daylight saving) has arrived. Only J18 takes Open's result callback, which
+        /// is lost when the sender thread finishes the read before Open has started its timer.
+        /// </summary>
+        internal static DaliUnit_Base OpenUnit(AdapterDevice kind)
+        {
+            DaliUnit_Base unit = UnitFor(kind);
+            Assert.True(unit.Open());
+            Wait.For(() => unit.daliUnitProperties.daylightSavingTimeEnabled.Valid);
             return unit;
         }
 
@@ -116,7 +125,11 @@ namespace Tests
         public void J18_OpenWriteDiagnosticsTitleAndClose()
         {
             Attach(Both);
-            DaliUnit_Base unit = OpenUnit(AdapterDevice.Professional);
+            DaliUnit_Base unit = UnitFor(AdapterDevice.Professional);
+            bool? result = null;
+            Assert.True(unit.Open((u, r) => result = r));
+            Wait.For(() => result.HasValue);
+            Assert.True(result.Value);
             Assert.True(unit.IsOnline());
 
             string file = Path.GetTempFileName();
