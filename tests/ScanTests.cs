@@ -21,6 +21,7 @@ namespace Tests
         readonly List<string> visits = new List<string>();
         string cancelAt, notPossibleAt, inUseAt;
         Progress progress;
+        readonly ManualResetEvent release = new ManualResetEvent(false);
 
         /// <summary>
         /// A tree element that asks one query per visit, or answers as the test sets.
@@ -74,6 +75,7 @@ namespace Tests
 
         public void Dispose()
         {
+            release.Set();
             unit.adapter.AdapterTerminate();
             Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, null);
             UsbDeviceList.GetDevices();
@@ -82,6 +84,18 @@ namespace Tests
         DaliPort Port(int i)
         {
             return (DaliPort)unit.daliPortContainer.GetElement(i);
+        }
+
+        /// <summary>
+        /// Sends a sequence at least as urgent as any other; its result holds the adapter's sender
+        /// thread until release is set, then runs then. What is sent meanwhile waits.
+        /// </summary>
+        void HoldSender(Action then = null)
+        {
+            DaliSequence hold = new DaliSequence(TypePriority.First);
+            hold.AddSyrovioCommand(0xFE, 0x4F, false, null);
+            hold.dlgResult = (p, r, s) => { release.WaitOne(); then?.Invoke(); };
+            Assert.True(Port(1).SendSequence(hold));
         }
 
         Element Tree()
@@ -155,8 +169,10 @@ namespace Tests
             Assert.Equal(new[] { 0, 2 }, scan.scanManagerListContainer.Select(s => s.Port));
             Assert.Equal(new uint[] { 9, 13, 0, 13, 0 }, progress.progressChannel.Select(c => c.stepCount));
 
+            HoldSender();
             Assert.True(scan.Start());
             Assert.False(scan.Start());
+            release.Set();
             Wait.For(() => results.Count > 0);
             Thread.Sleep(50);
             Assert.Equal(new[] { true }, results);
@@ -225,18 +241,23 @@ namespace Tests
                 sequence.dlgResult = (p, r, s) => { lock (order) { order.Add(label); outcome[label] = r; } };
                 return sequence;
             };
+            HoldSender();
             foreach (string label in new[] { "a", "b", "c" })
                 Assert.True(Port(0).SendSequence(make(label, TypePriority.Fifth)));
             Assert.True(Port(0).SendSequence(make("urgent", TypePriority.First)));
+            release.Set();
             Wait.For(() => order.Count == 4);
             Assert.True(order.IndexOf("urgent") < order.IndexOf("c"));
             Assert.All(outcome.Values, r => Assert.Equal(TypeSequenceResult.Ok, r));
 
             order.Clear();
-            // Far more steps than go out before Close: the last ones are still waiting then.
+            release.Reset();
+            // Closed from the held result, while all 200 are waiting.
+            HoldSender(unit.Close);
             for (int i = 0; i < 200; i++)
                 Port(2).SendSequence(make("n" + i, TypePriority.Second));
-            unit.Close();
+            release.Set();
+            Wait.For(() => !unit.IsOnline());
             Assert.Equal(200, order.Count);
             Assert.Equal(TypeSequenceResult.NotSent, outcome["n199"]);
         }
