@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using Common;
 using DaliCommunication;
 using DaliCommunication.Adapter;
@@ -177,8 +176,8 @@ namespace Tests
         private static byte[] Read(NetworkStream stream, int count)
         {
             var buffer = new byte[count];
-            for (int n = 0; n < count; )
-                n += stream.Read(buffer, n, count - n);
+            for (int n = 0, got; n < count; n += got)
+                Assert.NotEqual(0, got = stream.Read(buffer, n, count - n));
             return buffer;
         }
 
@@ -190,15 +189,11 @@ namespace Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             var client = new ClientTcp();
             var received = new List<byte>();
-            var got = new AutoResetEvent(false);
             client.EventClientTcp += (sender, e) =>
             {
                 var ev = (ClientTcpEvent)sender;
                 if (ev.eventType == ClientTcp.EventType.dataReceived)
-                {
                     lock (received) received.AddRange((byte[])ev.data);
-                    got.Set();
-                }
             };
             try
             {
@@ -213,7 +208,8 @@ namespace Tests
                     Assert.Equal(new byte[] { 1, 2 }, Read(stream, 2));
 
                     stream.Write(new byte[] { 9, 8, 7 }, 0, 3);
-                    Assert.True(got.WaitOne(5000));
+                    // TCP may hand the three bytes on in more than one piece.
+                    Wait.For(() => { lock (received) return received.Count >= 3; });
                     lock (received) Assert.Equal(new byte[] { 9, 8, 7 }, received.ToArray());
                 }
                 client.Close();
