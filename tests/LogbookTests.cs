@@ -76,8 +76,12 @@ namespace Tests
             finally
             {
                 ProtocolCenter.LogFile = TempFile("log.csv");
+                // The folder is in the user's home: another run there may be writing into it.
                 if (!existed && Directory.Exists(folder))
-                    Directory.Delete(folder, true);
+                {
+                    try { Directory.Delete(folder, true); }
+                    catch (IOException) { }
+                }
             }
         }
 
