@@ -111,7 +111,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_ValidDaliEventTypeSettersDifferInStateAndMessage()
+        public void ValidDaliEventType_SettersDifferInStateAndMessage()
         {
             var room = new Room("room");
             var received = new List<string>();

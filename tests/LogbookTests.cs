@@ -59,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_AutoSetLogfileNameMakesItsFolderAndLogsTheStart()
+        public void ProtocolCenter_AutoSetLogfileNameMakesItsFolderAndLogsTheStart()
         {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Const.T_CompanyName);
             bool existed = Directory.Exists(folder);

@@ -140,7 +140,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_CancelEndsAtTheNextStep_NotPossibleEndsAtOnce_InUseAsksAgain()
+        public void ScanList_CancelEndsAtTheNextStep_NotPossibleEndsAtOnce_InUseAsksAgain()
         {
             cancelAt = "A1";
             Assert.Equal(new[] { false }, RunList());
@@ -156,7 +156,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_ScanPortsStartsTheMaskedPortsAndReportsOnceAfterAll()
+        public void ScanManagerPorts_StartsTheMaskedPortsAndReportsOnceAfterAll()
         {
             progress = new Progress();
             progress.SetSize(5);
@@ -183,7 +183,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_GearFactoryModeSendsFiveVendorFramesOnce()
+        public void GearFactoryMode_SendsFiveVendorFramesOnce()
         {
             Probe probe = new Probe(this, "P");
             List<bool> results = new List<bool>();
