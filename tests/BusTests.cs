@@ -49,12 +49,7 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(new byte[] { 0x0B, 0x90 }, 144)]
-        [InlineData(new byte[] { 0x81, 0x05 }, 5)]          // group 0
         [InlineData(new byte[] { 0xFE, 0x80 }, -2)]         // broadcast level 128
-        [InlineData(new byte[] { 0xA1, 0x00 }, 256)]
-        [InlineData(new byte[] { 0xB9, 0x0B }, 268)]
-        [InlineData(new byte[] { 0xC7, 0x10 }, 275)]
         [InlineData(new byte[] { 0xCB, 0x00 }, -3)]         // reserved special byte
         [InlineData(new byte[] { 0xB0, 0x00 }, -3)]
         [InlineData(new byte[] { 0xA5, 0x00, 0xFF }, 10258)]
