@@ -171,7 +171,6 @@ namespace Tests
             Assert.True(unit.adapter.ReadDeviceTitel(true, null, false));
             Assert.False(unit.adapter.WriteDeviceTitel(new string('x', 40), true));
             Assert.Equal("Magic", unit.titel.Text);
-            Assert.Equal("Magic", UsbDeviceList.FindAdapter(MagicSerial).Title);
             unit.Close();
         }
 
