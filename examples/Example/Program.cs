@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Common;
 using DaliCommunication;
 using DaliCommunication.Adapter;
@@ -21,13 +20,6 @@ namespace Example
             DaliUnitCenter.ReadDevices(AdapterDevice.Professional | AdapterDevice.Magic, false, false, true);
             DaliUnitContainer units = DaliUnitCenter.daliUnitContainer;
             ProtocolCenter.Add(LogbookTypes.RaiseCategory.INFO, LogbookTypes.Logging.FILE, units.ToString());
-
-            // A program's timer: deliver the change messages until every unit has its device data.
-            for (int i = 0; i < 500 && !AllPropertiesArrived(units); i++)
-            {
-                ChangeMessageCenter.Action();
-                Thread.Sleep(10);
-            }
 
             Console.WriteLine("Units found:");
             PrintUnits(units);
@@ -66,17 +58,6 @@ namespace Example
                 Console.WriteLine("  {0,-12} serial {1}  title \"{2}\"  firmware {3}  GTIN {4}",
                     unit.name, unit.DaliUnitSerialNumber.Text, unit.titel.Text, properties.Version, properties.gtin.Text);
             }
-        }
-
-        static bool AllPropertiesArrived(DaliUnitContainer units)
-        {
-            for (int i = 0; i < units.Count; i++)
-            {
-                DaliUnitProperties properties = ((DaliUnit_Base)units.GetElement(i)).daliUnitProperties;
-                if (!properties.gtin.Valid || !properties.versionMajor.Valid || !properties.serialNumber.Valid)
-                    return false;
-            }
-            return true;
         }
     }
 }
