@@ -59,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_AutoSetLogfileNameMakesItsFolderAndLogsTheStart()
+        public void ProtocolCenter_AutoSetLogfileNameMakesItsFolderAndLogsTheStart()
         {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Const.T_CompanyName);
             bool existed = Directory.Exists(folder);
@@ -76,8 +76,12 @@ namespace Tests
             finally
             {
                 ProtocolCenter.LogFile = TempFile("log.csv");
+                // The folder is in the user's home: another run there may be writing into it.
                 if (!existed && Directory.Exists(folder))
-                    Directory.Delete(folder, true);
+                {
+                    try { Directory.Delete(folder, true); }
+                    catch (IOException) { }
+                }
             }
         }
 

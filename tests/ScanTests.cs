@@ -21,6 +21,7 @@ namespace Tests
         readonly List<string> visits = new List<string>();
         string cancelAt, notPossibleAt, inUseAt;
         Progress progress;
+        readonly ManualResetEvent release = new ManualResetEvent(false);
 
         /// <summary>
         /// A tree element that asks one query per visit, or answers as the test sets.
@@ -68,33 +69,33 @@ namespace Tests
         public ScanTests()
         {
             ResourceManager.Language = "en";
-            Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, "Professional:" + Serial);
-            Adapter_BaseScan scan = Adapter_Base.ScanDevices(AdapterDevice.Professional, IntPtr.Zero, false).Single();
-            unit = DaliUnit_Helper.CreateDaliUnit(scan.unitType);
-            unit.SetAdapter(Adapter_Base.ConnectToDevice(scan, true));
-            bool? opened = null;
-            Assert.True(unit.Open((u, r) => opened = r));
-            WaitFor(() => opened.HasValue);
-            Assert.True(opened.Value);
+            UnitTests.Attach("Professional:" + Serial);
+            unit = UnitTests.OpenUnit(AdapterDevice.Professional);
         }
 
         public void Dispose()
         {
+            release.Set();
             unit.adapter.AdapterTerminate();
             Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, null);
             UsbDeviceList.GetDevices();
         }
 
-        static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 500 && !condition(); i++)
-                Thread.Sleep(10);
-            Assert.True(condition());
-        }
-
         DaliPort Port(int i)
         {
             return (DaliPort)unit.daliPortContainer.GetElement(i);
+        }
+
+        /// <summary>
+        /// Sends a sequence at least as urgent as any other; its result holds the adapter's sender
+        /// thread until release is set, then runs then. What is sent meanwhile waits.
+        /// </summary>
+        void HoldSender(Action then = null)
+        {
+            DaliSequence hold = new DaliSequence(TypePriority.First);
+            hold.AddSyrovioCommand(0xFE, 0x4F, false, null);
+            hold.dlgResult = (p, r, s) => { release.WaitOne(); then?.Invoke(); };
+            Assert.True(Port(1).SendSequence(hold));
         }
 
         Element Tree()
@@ -123,7 +124,7 @@ namespace Tests
             ScanManager_List scan = new ScanManager_List(Items(), Tree(), Port(0), (ok, tag) => { lock (results) results.Add(ok); }, progress, 0);
             Assert.Equal(7u, progress.progressChannel[0].stepCount);
             scan.Start();
-            WaitFor(() => results.Count > 0);
+            Wait.For(() => results.Count > 0);
             Thread.Sleep(50);
             return results;
         }
@@ -139,7 +140,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_CancelEndsAtTheNextStep_NotPossibleEndsAtOnce_InUseAsksAgain()
+        public void ScanList_CancelEndsAtTheNextStep_NotPossibleEndsAtOnce_InUseAsksAgain()
         {
             cancelAt = "A1";
             Assert.Equal(new[] { false }, RunList());
@@ -155,7 +156,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_ScanPortsStartsTheMaskedPortsAndReportsOnceAfterAll()
+        public void ScanManagerPorts_StartsTheMaskedPortsAndReportsOnceAfterAll()
         {
             progress = new Progress();
             progress.SetSize(5);
@@ -168,9 +169,11 @@ namespace Tests
             Assert.Equal(new[] { 0, 2 }, scan.scanManagerListContainer.Select(s => s.Port));
             Assert.Equal(new uint[] { 9, 13, 0, 13, 0 }, progress.progressChannel.Select(c => c.stepCount));
 
+            HoldSender();
             Assert.True(scan.Start());
             Assert.False(scan.Start());
-            WaitFor(() => results.Count > 0);
+            release.Set();
+            Wait.For(() => results.Count > 0);
             Thread.Sleep(50);
             Assert.Equal(new[] { true }, results);
             Assert.Equal(2 * 3 * 6, visits.Count);
@@ -180,13 +183,13 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_GearFactoryModeSendsFiveVendorFramesOnce()
+        public void GearFactoryMode_SendsFiveVendorFramesOnce()
         {
             Probe probe = new Probe(this, "P");
             List<bool> results = new List<bool>();
             ScanManager_Base scan = new ScanManager_Base(probe, Port(1), "item", (ok, tag) => results.Add(ok));
             Assert.False(scan.IfGearFactoryModeEnabled());
-            WaitFor(() => results.Count > 0);
+            Wait.For(() => results.Count > 0);
             Assert.True(scan.IfGearFactoryModeEnabled());
             Thread.Sleep(50);
             Assert.Equal(new[] { true }, results);
@@ -199,7 +202,7 @@ namespace Tests
             UsbDeviceList.FindAdapter(Serial).SetLineVoltage(3, false);
             scan = new ScanManager_Base(probe, Port(3), "item", (ok, tag) => results.Add(ok));
             scan.IfGearFactoryModeEnabled();
-            WaitFor(() => results.Count == 2);
+            Wait.For(() => results.Count == 2);
             Assert.False(results[1]);
             Assert.Single(probe.results);
         }
@@ -238,18 +241,23 @@ namespace Tests
                 sequence.dlgResult = (p, r, s) => { lock (order) { order.Add(label); outcome[label] = r; } };
                 return sequence;
             };
+            HoldSender();
             foreach (string label in new[] { "a", "b", "c" })
                 Assert.True(Port(0).SendSequence(make(label, TypePriority.Fifth)));
             Assert.True(Port(0).SendSequence(make("urgent", TypePriority.First)));
-            WaitFor(() => order.Count == 4);
+            release.Set();
+            Wait.For(() => order.Count == 4);
             Assert.True(order.IndexOf("urgent") < order.IndexOf("c"));
             Assert.All(outcome.Values, r => Assert.Equal(TypeSequenceResult.Ok, r));
 
             order.Clear();
-            // Far more steps than go out before Close: the last ones are still waiting then.
+            release.Reset();
+            // Closed from the held result, while all 200 are waiting.
+            HoldSender(unit.Close);
             for (int i = 0; i < 200; i++)
                 Port(2).SendSequence(make("n" + i, TypePriority.Second));
-            unit.Close();
+            release.Set();
+            Wait.For(() => !unit.IsOnline());
             Assert.Equal(200, order.Count);
             Assert.Equal(TypeSequenceResult.NotSent, outcome["n199"]);
         }

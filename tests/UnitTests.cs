@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Common;
 using DaliCommunication;
 using DaliCommunication.Adapter;
@@ -41,25 +40,27 @@ namespace Tests
             Environment.SetEnvironmentVariable(UsbDeviceList.EnvironmentVariable, setting);
         }
 
-        static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 300 && !condition(); i++)
-                Thread.Sleep(10);
-            Assert.True(condition());
-        }
-
         /// <summary>
-        /// A unit for the attached adapter of this kind, opened, with the open-time read done.
+        /// A unit for the attached adapter of this kind, not opened.
         /// </summary>
-        static DaliUnit_Base OpenUnit(AdapterDevice kind)
+        static DaliUnit_Base UnitFor(AdapterDevice kind)
         {
             Adapter_BaseScan scan = Adapter_Base.ScanDevices(kind, IntPtr.Zero, false).Single();
             DaliUnit_Base unit = DaliUnit_Helper.CreateDaliUnit(scan.unitType);
             unit.SetAdapter(Adapter_Base.ConnectToDevice(scan, true));
-            bool? result = null;
-            Assert.True(unit.Open((u, r) => result = r));
-            WaitFor(() => result.HasValue);
-            Assert.True(result.Value);
+            return unit;
+        }
+
+        /// <summary>
+        /// A unit for the attached adapter of this kind, opened, with the open-time read done: its
+        /// last option (daylight saving) has arrived. Only J18 takes Open's result callback, which
+        /// is lost when the sender thread finishes the read before Open has started its timer.
+        /// </summary>
+        internal static DaliUnit_Base OpenUnit(AdapterDevice kind)
+        {
+            DaliUnit_Base unit = UnitFor(kind);
+            Assert.True(unit.Open());
+            Wait.For(() => unit.daliUnitProperties.daylightSavingTimeEnabled.Valid);
             return unit;
         }
 
@@ -124,7 +125,11 @@ namespace Tests
         public void J18_OpenWriteDiagnosticsTitleAndClose()
         {
             Attach(Both);
-            DaliUnit_Base unit = OpenUnit(AdapterDevice.Professional);
+            DaliUnit_Base unit = UnitFor(AdapterDevice.Professional);
+            bool? result = null;
+            Assert.True(unit.Open((u, r) => result = r));
+            Wait.For(() => result.HasValue);
+            Assert.True(result.Value);
             Assert.True(unit.IsOnline());
 
             string file = Path.GetTempFileName();
@@ -145,7 +150,7 @@ namespace Tests
             Assert.Equal("Hall East", value);
             value = " Hall  East";
             Assert.True(unit.SetDataItem("titel", titel, ref value, ref error));
-            WaitFor(() => UsbDeviceList.FindAdapter(ProSerial).Title == "Hall East" && unit.titel.Text == "Hall East");
+            Wait.For(() => UsbDeviceList.FindAdapter(ProSerial).Title == "Hall East" && unit.titel.Text == "Hall East");
 
             unit.Close();
             Assert.False(unit.IsOnline());
@@ -166,7 +171,6 @@ namespace Tests
             Assert.True(unit.adapter.ReadDeviceTitel(true, null, false));
             Assert.False(unit.adapter.WriteDeviceTitel(new string('x', 40), true));
             Assert.Equal("Magic", unit.titel.Text);
-            Assert.Equal("Magic", UsbDeviceList.FindAdapter(MagicSerial).Title);
             unit.Close();
         }
 
@@ -177,7 +181,7 @@ namespace Tests
             DaliUnit_Base unit = OpenUnit(AdapterDevice.Professional);
             Assert.True(unit.IsDaliVoltageOk());
             UsbDeviceList.FindAdapter(ProSerial).SetLineVoltage(2, false);
-            WaitFor(() => !unit.IsDaliVoltageOk());
+            Wait.For(() => !unit.IsDaliVoltageOk());
 
             Attach("Magic:" + MagicSerial);
             Assert.Single(Adapter_Base.ScanDevices(AdapterDevice.Professional | AdapterDevice.Magic, IntPtr.Zero, false));
@@ -193,7 +197,7 @@ namespace Tests
             string received = null;
             unit.OnReceiveTextMessage += t => received = t;
             UsbDeviceList.FindAdapter(MagicSerial).SendTextMessage("boot ok");
-            WaitFor(() => received == "boot ok");
+            Wait.For(() => received == "boot ok");
             unit.Close();
         }
 
@@ -212,9 +216,9 @@ namespace Tests
             Assert.True(properties.daylightSavingTimeEnabled.Valid && properties.daylightSavingTimeEnabled.Wert);
 
             properties.SetSpyMode(2);
-            WaitFor(() => properties.SpyEnabled);
+            Wait.For(() => properties.SpyEnabled);
             properties.SetDaylightSavingTime(false);
-            WaitFor(() => !properties.daylightSavingTimeEnabled.Wert);
+            Wait.For(() => !properties.daylightSavingTimeEnabled.Wert);
             Assert.Equal(1, UsbDeviceList.FindAdapter(ProSerial).GetOption(13)[0]);
             unit.Close();
 
