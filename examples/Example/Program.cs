@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Common;
 using DaliCommunication;
 using DaliCommunication.Adapter;
@@ -20,6 +21,14 @@ namespace Example
             DaliUnitCenter.ReadDevices(AdapterDevice.Professional | AdapterDevice.Magic, false, false, true);
             DaliUnitContainer units = DaliUnitCenter.daliUnitContainer;
             ProtocolCenter.Add(LogbookTypes.RaiseCategory.INFO, LogbookTypes.Logging.FILE, units.ToString());
+
+            // A program's timer: deliver the change messages until every unit has read its
+            // settings (the adapters answer the open-time option queries after Open returns).
+            for (int i = 0; i < 500 && !AllPropertiesArrived(units); i++)
+            {
+                ChangeMessageCenter.Action();
+                Thread.Sleep(10);
+            }
 
             Console.WriteLine("Units found:");
             PrintUnits(units);
@@ -58,6 +67,17 @@ namespace Example
                 Console.WriteLine("  {0,-12} serial {1}  title \"{2}\"  firmware {3}  GTIN {4}",
                     unit.name, unit.DaliUnitSerialNumber.Text, unit.titel.Text, properties.Version, properties.gtin.Text);
             }
+        }
+
+        static bool AllPropertiesArrived(DaliUnitContainer units)
+        {
+            for (int i = 0; i < units.Count; i++)
+            {
+                DaliUnitProperties properties = ((DaliUnit_Base)units.GetElement(i)).daliUnitProperties;
+                if (!properties.ipAddress.Valid || !properties.daylightSavingTimeEnabled.Valid)
+                    return false;
+            }
+            return true;
         }
     }
 }
