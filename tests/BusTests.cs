@@ -222,5 +222,31 @@ namespace Tests
             free.Stop();
             Assert.False(new ClientTcp().Open("127.0.0.1", unused));
         }
+
+        [Fact]
+        public void ClientTcpCloseRightAfterManyQueuedSendsReturns()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new ClientTcp();
+            try
+            {
+                Assert.True(client.Open("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+                using (TcpClient remote = listener.AcceptTcpClient())
+                {
+                    for (int i = 0; i < 50; i++)
+                        Assert.True(client.Send("queued " + i, false));
+                    // Close runs on its own thread, so a hang fails here instead of stopping the run.
+                    var close = new System.Threading.Thread(client.Close) { IsBackground = true };
+                    close.Start();
+                    Assert.True(close.Join(5000));
+                    Assert.False(client.IsConnected());
+                }
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
     }
 }

@@ -132,6 +132,13 @@ namespace Tests
             var message = Assert.Single(received);
             Assert.Equal("level", message.name);
             Assert.Same(forwarded, message.element);
+
+            // Two changes before one Action are merged into one chain, which goes on whole.
+            received.Clear();
+            forwarded.level.ValidWert = 4;
+            forwarded.label.ValidText = "x";
+            ChangeMessageCenter.Action();
+            Assert.Equal(new[] { "level", "label" }, received.ConvertAll(m => m.name));
         }
 
         [Fact]
@@ -195,22 +202,28 @@ namespace Tests
             string path = Path.GetTempFileName();
             var room = new Room("room");
             room.Add(new Room("lamp"));
+            room.Add(new Room("lamp"));
             room.level.ValidWert = 200;
             room.label.ValidText = "Hall <1>";
             ((Room)room.GetElement(0)).level.ValidWert = 5;
+            ((Room)room.GetElement(1)).label.ValidText = "Ceiling";
             var writer = new Common.XmlWriter(path);
             room.WriteXml(writer);
             writer.Xml.Close();
 
             var copy = new Room("room");
             copy.Add(new Room("lamp"));
+            copy.Add(new Room("lamp"));
             var reader = new Common.XmlReader(path);
             Assert.True(copy.ReadXml(reader));
             reader.Xml.Close();
             Assert.Equal(200, copy.level.Wert);
             Assert.Equal("Hall <1>", copy.label.Text);
+            // The n-th child of a name reads into the n-th own child of that name.
             Assert.Equal(5, ((Room)copy.GetElement(0)).level.Wert);
             Assert.False(((Room)copy.GetElement(0)).label.Valid);
+            Assert.False(((Room)copy.GetElement(1)).level.Valid);
+            Assert.Equal("Ceiling", ((Room)copy.GetElement(1)).label.Text);
             File.Delete(path);
         }
 

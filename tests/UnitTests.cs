@@ -269,6 +269,9 @@ namespace Tests
             Assert.Equal("Hall (2)", copy.titel.Text);
 
             container.Add(new DeviceTitel(TypeDeviceTitelClass.Scene, 1, 2, "Evening"));
+            // Values with no data item (random address, serialNumberInvalid) are not stored.
+            hall.randomAddress.ValidWert = 0x123456;
+            copy.ClearDescription(false);
             string path = Path.GetTempFileName();
             Common.XmlWriter writer = new Common.XmlWriter(path);
             container.WriteXml(writer);
@@ -280,6 +283,9 @@ namespace Tests
             File.Delete(path);
             Assert.Equal(3, read.Count);
             Assert.Equal("Hall", ((DeviceTitel)read.GetElement(0)).titel.Text);
+            Assert.Equal("0A", ((DeviceTitel)read.GetElement(0)).xSerialNumber.Text);
+            Assert.Equal("Hall (2)", ((DeviceTitel)read.GetElement(1)).titel.Text);
+            Assert.False(((DeviceTitel)read.GetElement(1)).dpSerialNumber.Valid);
             Assert.Equal(TypeDeviceTitelClass.Scene, ((DeviceTitel)read.GetElement(2)).deviceTitelClass);
         }
 

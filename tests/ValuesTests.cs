@@ -67,6 +67,16 @@ namespace Tests
             Wait.For(() => calls >= 2);
             Assert.Equal(2, calls);
             Assert.Null(progress.timeOutTimer);
+
+            // A cancel whose work finishes in time leaves the next cancel its own time-out.
+            progress.Start();
+            progress.CancelAction();
+            progress.Finished();
+            progress.Start();
+            progress.CancelAction();
+            Assert.Equal(4, calls);
+            Wait.For(() => calls >= 5);
+            Assert.Equal(100, progress.progressValue.Wert);
         }
 
         [Fact]
@@ -357,6 +367,8 @@ namespace Tests
             var options = new OptionData(owner);
             Assert.True(options.sendCommandsAllowed.Wert);
             Assert.Equal("Yes", options.GetDataItemStringObject(options.sendCommandsAllowed.DataItem).Text);
+            // The options' first values were queued when they were made; nobody hears them yet.
+            ChangeMessageCenter.Action();
             string received = null;
             var helper = new MessageListenerHelper(m => received = m.name);
             helper.Connect(owner);

@@ -113,7 +113,7 @@ namespace Common
 			// Wait for the server thread to end (StopThread nulls only the local copy), so it no
 			// longer flushes or reopens the writer while the rest is written and closed here.
 			ThreadEx stopped = server;
-			ThreadEx.StopThread(ref stopped, queue);
+			ThreadEx.StopThread(ref stopped, queue, Timeout.Infinite);
 			// Remaining messages are written with notify false, so listeners are not called during
 			// shutdown.
 			while (0 < queue.Count) {

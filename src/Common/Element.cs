@@ -15,6 +15,7 @@ namespace Common
         public ValidString titel;
         public List<Element> container;
         protected List<Element> users;
+        private List<Element> childrenRead;
         public ChangeMessageListener changeMessageListener = new ChangeMessageListener();
         public bool generateToStringMessageWithCountChange;
         public bool isClearable;
@@ -111,13 +112,17 @@ namespace Common
         }
 
         /// <summary>
-        /// Hands a message heard from a child on to this element's listeners, one jump further.
+        /// Hands a message heard from a child, with every message chained behind it, on to this
+        /// element's listeners, one jump further.
         /// </summary>
         internal void ForwardChangeMessage(ChangeMessage message)
         {
-            ChangeMessage forward = new ChangeMessage(message);
-            forward.jumps = (byte)(message.jumps + 1);
-            SendMessage(forward);
+            for (; message != null; message = message.chain)
+            {
+                ChangeMessage forward = new ChangeMessage(message);
+                forward.jumps = (byte)(message.jumps + 1);
+                SendMessage(forward);
+            }
         }
 
         /// <summary>
@@ -319,6 +324,7 @@ namespace Common
                 return true;
             }
             xml.Read();
+            childrenRead = new List<Element>();
             while (xml.NodeType != System.Xml.XmlNodeType.EndElement && !xml.EOF)
             {
                 if (xml.NodeType == System.Xml.XmlNodeType.Element)
@@ -337,14 +343,19 @@ namespace Common
         }
 
         /// <summary>
-        /// The element that reads a child of this name: by default the first own child with it.
+        /// The element that reads a child of this name: by default the first own child with it
+        /// that this ReadXml has not handed out yet, so the n-th of a name reads into the n-th.
         /// </summary>
         public virtual Element GetContainerElement(string xmlName, bool autoTitel, bool makeGuid)
         {
             for (int i = 0; i < Count; i++)
             {
-                if (container[i].xmlName == xmlName)
+                if (container[i].xmlName == xmlName && (childrenRead == null || !childrenRead.Contains(container[i])))
+                {
+                    if (childrenRead != null)
+                        childrenRead.Add(container[i]);
                     return container[i];
+                }
             }
             return null;
         }

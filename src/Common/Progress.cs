@@ -210,6 +210,7 @@ namespace Common
 					}
 					catch { 
 					}
+					timeOutTimer = null;
 				}
 				prozent = 100;
 			}

@@ -41,9 +41,11 @@ namespace Common
         }
 
         /// <summary>
-        /// Sets Terminate, wakes the thread waiting on the locker and waits for it to end.
+        /// Sets Terminate, wakes the thread waiting on the locker and waits at most timeout ms for
+        /// it to end. By default it does not wait: a caller may hold a lock the thread still needs
+        /// (ClientTcp.Close), and the thread ends by itself once it is free.
         /// </summary>
-        public static void StopThread(ref ThreadEx threadEx, object locker)
+        public static void StopThread(ref ThreadEx threadEx, object locker, int timeout = 0)
         {
             if (threadEx == null)
                 return;
@@ -53,7 +55,7 @@ namespace Common
                 Monitor.PulseAll(locker);
             }
             if (threadEx.thread != null && threadEx.thread != Thread.CurrentThread)
-                threadEx.thread.Join();
+                threadEx.thread.Join(timeout);
             threadEx = null;
         }
     }

@@ -101,11 +101,12 @@ namespace Common
         }
 
         /// <summary>
-        /// A valid value is written as an attribute under the item's name.
+        /// A valid value is written as an attribute under the item's name; one without a data
+        /// item has no name to be stored under and is neither written nor read.
         /// </summary>
         public override bool WriteXml(System.Xml.XmlWriter writer)
         {
-            if (!Valid)
+            if (!Valid || DataItem == null)
                 return false;
             writer.WriteAttributeString(Name, Convert.ToString(wert, CultureInfo.InvariantCulture));
             return true;
@@ -113,7 +114,7 @@ namespace Common
 
         public override bool ReadXml(System.Xml.XmlReader reader)
         {
-            string text = reader.GetAttribute(Name);
+            string text = DataItem == null ? null : reader.GetAttribute(Name);
             if (text == null)
                 return false;
             ValidWert = (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);

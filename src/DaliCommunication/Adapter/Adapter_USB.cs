@@ -141,7 +141,7 @@ namespace DaliCommunication.Adapter
         public override void Close()
         {
             bool wasOnline = Online;
-            ThreadEx.StopThread(ref sender, queueLock);
+            ThreadEx.StopThread(ref sender, queueLock, Timeout.Infinite);
             ClearBuffer();
             CloseDevice();
             if (wasOnline)
@@ -380,7 +380,7 @@ namespace DaliCommunication.Adapter
                 openSerials.Remove(serial);
             lock (answerLock)
                 Monitor.PulseAll(answerLock);
-            ThreadEx.StopThread(ref closingReader, answerLock);
+            ThreadEx.StopThread(ref closingReader, answerLock, Timeout.Infinite);
         }
 
         private void DeviceRemoved(object sender, EventArgs e)
