@@ -22,7 +22,9 @@ namespace UsbAdapterDriver
     /// 0x04 option (0x01 query id | 0x02 set id length data); 0x05 DALI event (port code b0 b1 b2
     /// bitSize time as 4 bytes little-endian); 0x06 sequence step (port id as 2 bytes bitSize b0 b1
     /// b2 flags, flag 1 = answer expected).
-    /// Reports from the device: 0x80 DALI event (port code ...), 0x81 end of identify, 0x82 title,
+    /// Reports from the device: 0x80 DALI event (port code b0 b1 b2 bitSize time delta, each 4
+    /// bytes little-endian; a reported bus frame carries this adapter's capture clock in 10 ms
+    /// units and the time since the frame before), 0x81 end of identify, 0x82 title,
     /// 0x83 write result (1 = stored), 0x84 option answer (0x03 id length data | 0x04 id), 0x85 text
     /// message, 0x86 step result (port id status reply; status 0 sent, 1 no answer, 2 refused).
     /// Event codes: 0x01-0x03 one to three byte frames, 0x10 spy off, 0x11 spy signal only,
@@ -51,6 +53,13 @@ namespace UsbAdapterDriver
         private readonly bool[] lineVoltage;
         private readonly List<UsbDevice> handles = new List<UsbDevice>();
         private readonly object locker = new object();
+        /// <summary>
+        /// The capture clock. The bus carries one frame at a time: a frame starts no earlier than
+        /// FrameUnits (frame and settling time) after the one before.
+        /// </summary>
+        private readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        private const uint FrameUnits = 3;
+        private uint lastFrameTime;
 
         internal SimulatedAdapter(SimulatedAdapterType type, string serial, string title)
         {
@@ -226,7 +235,9 @@ namespace UsbAdapterDriver
             else if (code >= 0x01 && code <= 0x03 && SpyMode == 2 && lineVoltage[report[1]])
             {
                 // With the spy on, the adapter reports the frames it puts on the bus.
-                answers.Add(Concat(0x80, Sub(report, 1)));
+                uint time = Math.Max((uint)(clock.ElapsedMilliseconds / 10), lastFrameTime + FrameUnits);
+                answers.Add(Event(report[1], code, report[3], report[4], report[5], report[6], time, time - lastFrameTime));
+                lastFrameTime = time;
             }
         }
 
@@ -243,9 +254,10 @@ namespace UsbAdapterDriver
             return new byte[] { 0x86, report[1], report[2], report[3], status, 0 };
         }
 
-        private static byte[] Event(byte port, byte code, byte b0, byte b1, byte b2, byte bitSize, uint time)
+        private static byte[] Event(byte port, byte code, byte b0, byte b1, byte b2, byte bitSize, uint time, uint delta = 0)
         {
-            return new byte[] { 0x80, port, code, b0, b1, b2, bitSize, (byte)time, (byte)(time >> 8), (byte)(time >> 16), (byte)(time >> 24) };
+            return new byte[] { 0x80, port, code, b0, b1, b2, bitSize, (byte)time, (byte)(time >> 8), (byte)(time >> 16), (byte)(time >> 24),
+                (byte)delta, (byte)(delta >> 8), (byte)(delta >> 16), (byte)(delta >> 24) };
         }
 
         private static byte[] Concat(byte first, byte[] rest)

@@ -25,7 +25,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J20_MakeDaliItemPairsRepliesMarksTwiceAndEnablesDeviceType()
+        public void MakeDaliItemPairsRepliesMarksTwiceAndEnablesDeviceType()
         {
             var gen = new DaliItemGenerator();
             DaliItem query = gen.MakeDaliItem(Frame(100, 0x0B, 0x90));   // address 5: QUERY STATUS
@@ -103,6 +103,12 @@ namespace Tests
             b.time = 1500;
             Assert.Equal(start, gen.MakeDaliItem(a).absoluteTime);
             Assert.Equal(start.AddMilliseconds(10030), gen.MakeDaliItem(b).absoluteTime);
+
+            // A capture clock past 429,496,729 units still maps the first item to the start.
+            var late = new DaliItemGenerator();
+            late.SetUserTimeStart(start, true);
+            a.time = 500000000;
+            Assert.Equal(start, late.MakeDaliItem(a).absoluteTime);
         }
 
         [Fact]

@@ -232,6 +232,27 @@ namespace Tests
         }
 
         [Fact]
+        public void J20_WithTheSpyOnTheUnitsDaliItemsFillFromTheBus()
+        {
+            Attach(Both);
+            DaliUnit_Base unit = OpenUnit(AdapterDevice.Professional);
+            unit.daliUnitProperties.SetSpyMode(2);
+            Wait.For(() => unit.daliUnitProperties.SpyEnabled);
+            DaliPort port = (DaliPort)unit.daliPortContainer.GetElement(1);
+            // RESET twice back to back, then broadcast level 128.
+            foreach (ushort bytes in new ushort[] { 0xFF20, 0xFF20, 0xFE80 })
+            {
+                DaliEvent frame = new DaliEvent(TypeDaliEventType.TwoByte) { bitSize = 16, b1 = (byte)(bytes >> 8), b0 = (byte)bytes };
+                Assert.True(port.SendDaliEvent(frame, null));
+            }
+            Wait.For(() => unit.daliItemContainer.Count >= 3);
+            unit.Close();
+            DaliItem[] items = Enumerable.Range(0, unit.daliItemContainer.Count).Select(i => (DaliItem)unit.daliItemContainer.GetElement(i)).ToArray();
+            Assert.Equal(new[] { TypeTwice.No, TypeTwice.Yes, TypeTwice.No }, items.Select(item => item.twice).ToArray());
+            Assert.Equal(0x80, items[2].lowByte);
+        }
+
+        [Fact]
         public void OptionsOfAClosedAdapterTimeOutAndClearTheValue()
         {
             Attach(Both);

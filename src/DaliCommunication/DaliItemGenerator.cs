@@ -270,7 +270,7 @@ namespace DaliCommunication
                                 absoluteTimeStart = userDateTime;
 
                             timeStart = daliItem.time;
-                            absoluteTimeStart = absoluteTimeStart.AddMilliseconds(-(daliItem.time * 10));
+                            absoluteTimeStart = absoluteTimeStart.AddMilliseconds(-(daliItem.time * 10L));
                         }
                         // Ticks at or before timeStart get no correction.
                         if (daliItem.time > timeStart)

@@ -39,14 +39,19 @@ namespace DaliCommunication
         }
 
         /// <summary>
-        /// An event the adapter received on this line.
+        /// An event the adapter received on this line. A bus frame (the kinds before SpyOn:
+        /// frames, replies, time-outs, errors) becomes a DaliItem made by the unit's generator and
+        /// is added to its daliItemContainer.
         /// </summary>
         public void ReceiveDaliEvent(DaliEvent daliEvent)
         {
+            DaliUnit_Base unit = adapter == null ? null : adapter.daliUnit;
             if (daliEvent.type == TypeDaliEventType.LineVoltageOn)
                 daliVoltage.ValidWert = true;
             else if (daliEvent.type == TypeDaliEventType.LineVoltageOff)
                 daliVoltage.ValidWert = false;
+            else if (daliEvent.type < TypeDaliEventType.SpyOn && unit != null && unit.daliItemContainer != null)
+                unit.daliItemContainer.Add(unit.daliItemGenerator.MakeDaliItem(daliEvent));
         }
 
         /// <summary>

@@ -27,6 +27,7 @@ namespace DaliCommunication
       public Adapter_Base adapter = null;
       public DaliPortContainer daliPortContainer = null;
       public DaliItemContainer daliItemContainer = null;
+      internal DaliItemGenerator daliItemGenerator = new DaliItemGenerator();
       public DaliUnitProperties daliUnitProperties = null;
       public DataChangeLog dataChangeLog = null;
       public OptionData optionData = null;

@@ -13,9 +13,10 @@ namespace DaliCommunication.Adapter
     /// a time on a sender thread. Reports to the device (byte 0): 0x01 identify, 0x02 read title,
     /// 0x03 write title, 0x04 option, 0x05 DALI event (port code b0 b1 b2 bitSize time), 0x06
     /// sequence step (port id(2) bitSize b0 b1 b2 flags: 1 answer expected, 2 vendor frame); from
-    /// the device: 0x80 DALI event, 0x81 end of identify, 0x82 title, 0x83 write result, 0x84
-    /// option answer, 0x85 text message, 0x86 step result (port id(2) status reply; status 0
-    /// sent, 1 no answer, 2 refused).
+    /// the device: 0x80 DALI event (port code b0 b1 b2 bitSize time delta; a bus frame carries the
+    /// adapter's capture clock and the time since the frame before), 0x81 end of identify, 0x82
+    /// title, 0x83 write result, 0x84 option answer, 0x85 text message, 0x86 step result (port
+    /// id(2) status reply; status 0 sent, 1 no answer, 2 refused).
     /// </summary>
     public class Adapter_USB : Adapter_Base
     {
@@ -464,6 +465,7 @@ namespace DaliCommunication.Adapter
                     daliEvent.b2 = report[5];
                     daliEvent.bitSize = report[6];
                     daliEvent.time = Binary.GetUInt32(report, 7);
+                    daliEvent.delta = Binary.GetUInt32(report, 11);
                     return daliEvent;
                 }
             }
