@@ -68,10 +68,27 @@ namespace Tests
             ChangeMessageCenter.Action();
             Assert.Equal(new[] { "level" }, received);
 
+            // A transmit delegate that throws stops neither this message nor the next one.
+            var other = new Room("other");
+            helper.Connect(other);
+            ChangeMessageCenter.dlgTransmittChangeMessage = m => { throw new InvalidOperationException(); };
+            try
+            {
+                room.SendChangeMessage("label");
+                other.SendChangeMessage("level");
+                ChangeMessageCenter.Action();
+            }
+            finally
+            {
+                ChangeMessageCenter.dlgTransmittChangeMessage = null;
+            }
+            Assert.Equal(new[] { "level", "label", "level" }, received);
+
             helper.Disconnect();
             room.SendChangeMessage("label");
+            other.SendChangeMessage("label");
             ChangeMessageCenter.Action();
-            Assert.Single(received);
+            Assert.Equal(3, received.Count);
         }
 
         [Fact]
@@ -194,6 +211,15 @@ namespace Tests
             Assert.Equal("7", room.level.ToStringObject().Text);
             room.level.Clear();
             Assert.False(room.level.Valid);
+
+            var colour = new ValidColour(new DataItemDiscriptor("colour"), room);
+            ChangeMessageCenter.Action();
+            received.Clear();
+            Assert.True(colour.SetXY(0.5, 0.25));
+            Assert.True(colour.Valid);
+            Assert.Equal("32767 - 16383", colour.ToString());
+            ChangeMessageCenter.Action();
+            Assert.Equal(new[] { "colour" }, received.ConvertAll(m => m.name));
         }
 
         [Fact]
@@ -279,6 +305,11 @@ namespace Tests
             chain.Reset();
             Assert.True(chain.IsOnlyRoot());
             Assert.True(chain.BeforeFirstPosition());
+
+            // Up from the last child of the root reaches the root: nothing is left to enter.
+            var single = new ElementListChain(b);
+            Assert.True(single.Down());
+            Assert.False(single.ActualChainItem.Up());
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Common;
 using Xunit;
@@ -121,6 +122,24 @@ namespace Tests
             Assert.Equal(2, lines.Length);
             Assert.EndsWith("; WARNING; ; Number of devices: 3", lines[0]);
             Assert.EndsWith("; ERROR; EXEPTION; boom", lines[1]);
+
+            // In another language the file still gets the English text of the id.
+            var texts = ((ResourceManager)typeof(Resource).GetField("manager", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).texts;
+            texts["deu"] = new Dictionary<string, string> { { "IDS_Yes", "Ja" } };
+            string language = ResourceManager.Language;
+            try
+            {
+                ResourceManager.Language = "de-DE";
+                logbook.Initialize(file);
+                logbook.Log("IDS_Yes", LogbookTypes.Logging.FILE);
+                logbook.Dispose();
+            }
+            finally
+            {
+                texts.Remove("deu");
+                ResourceManager.Language = language;
+            }
+            Assert.EndsWith("; INFO; ; Yes", File.ReadAllLines(file).Single());
         }
 
         [Fact]

@@ -26,8 +26,10 @@ namespace Tests
             drop.DropDownItems.Add("IDS_Unknown");
             strip.Items.Add(new ToolStripButton("IDS_Yes") { ToolTipText = "IDS_No" });
             strip.Items.Add(drop);
+            var menuBar = new MenuStrip();
+            menuBar.Items.Add("IDS_OK");
             panel.Controls.Add(label);
-            form.Controls.AddRange(new Control[] { text, panel, button, strip });
+            form.Controls.AddRange(new Control[] { text, panel, button, strip, menuBar });
 
             var ui = new Thread(() =>
             {
@@ -53,7 +55,7 @@ namespace Tests
                 text.TextOut("end");
                 lines = lines.Concat(new[] { text.Controls[0].Text }).ToArray();
                 ResourceHelper.RecurseThroughText(form);
-                texts = new[] { label.Text, button.Text, strip.Items[0].Text, strip.Items[0].ToolTipText, drop.Text, drop.DropDownItems[0].Text };
+                texts = new[] { label.Text, button.Text, strip.Items[0].Text, strip.Items[0].ToolTipText, drop.Text, drop.DropDownItems[0].Text, menuBar.Items[0].Text };
                 form.Close();
             });
             ui.SetApartmentState(ApartmentState.STA);
@@ -63,7 +65,7 @@ namespace Tests
             Assert.Equal(new string('a', 501) + "\r\nend", lines[2]);
             Assert.False(panelVisible);
 
-            Assert.Equal(new[] { "OK", "Yes", "Yes", "No", "Maybe", "Unknown" }, texts);
+            Assert.Equal(new[] { "OK", "Yes", "Yes", "No", "Maybe", "Unknown", "OK" }, texts);
 
             var menu = MenueUtil.MakeContextMenuStrip();
             object clicked = null;

@@ -308,6 +308,7 @@ namespace Tests
             Assert.Equal("Hall (2)", ((DeviceTitel)read.GetElement(1)).titel.Text);
             Assert.False(((DeviceTitel)read.GetElement(1)).dpSerialNumber.Valid);
             Assert.Equal(TypeDeviceTitelClass.Scene, ((DeviceTitel)read.GetElement(2)).deviceTitelClass);
+            Assert.Equal("Coupler", new DeviceTitel(TypeDeviceTitelClass.InputCoupler).TitelBase);
         }
 
         [Fact]
@@ -332,6 +333,7 @@ namespace Tests
             Assert.Equal("Encoder", provider.GetInfoAsString("titelBase", DeviceDataProvider.Gtin_DaliPro_EcuGateway, DeviceDataProvider.Gtin_Ecu_Glastouch_6TR, (byte)8));
             Assert.Equal(Const.T_CompanyName + " device", provider.GetInfoAsString("productName", "4008321478948"));
             Assert.Null(provider.GetInfoAsString("productName", "MASK"));
+            Assert.Equal("Gateway", provider.GetList()[DeviceDataProvider.Gtin_DaliPro_EcuGateway].category);
         }
     }
 }

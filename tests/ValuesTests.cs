@@ -117,6 +117,12 @@ namespace Tests
             texts.CaptureValidString(new ValidString { ValidText = "Hall" });
             texts.CaptureValidString(new ValidString { ValidText = "hall" });
             Assert.Equal("Hall", texts.ToString());
+            Assert.Equal("Hall", new ValueRange(texts).ToString());
+            var doubles = new ValueRange();
+            doubles.CaptureValidDouble(new ValidDouble { ValidWert = 1.5 });
+            var copy = new ValueRange(doubles);
+            copy.CaptureValidDouble(new ValidDouble { ValidWert = 2.5 });
+            Assert.Equal("1.5...2.5 (2)", copy.ToString());
             texts.CaptureValidString(new ValidString { ValidText = "Office" });
             Assert.Equal(State.IndifferentText, texts.State);
 
@@ -194,6 +200,10 @@ namespace Tests
             Assert.Equal("Yes", Enter(items, "flag", "YES"));
             Assert.True(flag.Wert);
             Assert.Equal("Yes", Shown(items, "flag"));
+            var mixed = new ValueRange();
+            mixed.CaptureValidBool(new ValidBool { ValidWert = true });
+            mixed.CaptureValidBool(new ValidBool { ValidWert = false });
+            Assert.Equal("Maybe", new DataItemEditor_Bool().ToStringObject(mixed).Text);
 
             var listText = new DataItemEditor_ListToString();
             listText.AddItem("a", "Alpha");

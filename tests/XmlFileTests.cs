@@ -78,6 +78,11 @@ namespace Tests
             Assert.IsType<DaliUnit_MagicLight>(single);
             Assert.Equal(MagicSerial, single.DaliUnitSerialNumber.Text);
             Assert.Equal(file, ((Adapter_File)single.adapter).fileName);
+
+            // A write that fails is an error in the protocol.
+            int before = ProtocolCenter.protocolContainer.Count;
+            Write(w => { w.Xml.Close(); DaliUnitCenter.WriteSyrovioXml(w, new XmlFileItemWrite()); });
+            Assert.Equal(LogbookTypes.RaiseCategory.ERROR, Assert.IsType<ProtocolItem>(ProtocolCenter.protocolContainer.GetElement(before)).protocolType);
         }
 
         [Fact]

@@ -254,12 +254,13 @@ namespace Common
 				eventTextSpecified = Resource.GetString(eventText);
 			}
 
+			string id = eventText;
 			eventText = Resource.GetString(eventText);
 
 			// Only messages with the FILE flag reach the file, as "time in round-trip format;
-			// category; source; text" using the English resource string.
+			// category; source; text" using the English resource string of the id.
 			if ((message.logging & LogbookTypes.Logging.FILE) != 0) {
-				string stringEnglish = Resource.GetString(eventText, english);
+				string stringEnglish = Resource.GetString(id, english);
 				if (message.param != null) {
 					logtext = string.Format("{0}; {1}; {2}; {3}\n", message.time.ToString("o"), message.category.ToString(), message.source, string.Format(stringEnglish, message.param));
 				}

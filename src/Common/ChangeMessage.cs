@@ -163,7 +163,7 @@ namespace Common {
             this.element = message.element;
             this.name = message.name;
             this.source = message.source;
-            jumps++;
+            jumps = (byte)(message.jumps + 1);
             index = indexCounter++;
 		}
        		

@@ -91,9 +91,18 @@ namespace Common
 					{
 						// Tells receivers how many messages were linked behind this one.
 						actualMessage.chainCount = chainCount;
-						if (dlgTransmittChangeMessage!=null)
+						// A failing transmit delegate is reported; the message still reaches its
+						// listener and the rest of the batch goes on.
+						try
 						{
-							dlgTransmittChangeMessage(actualMessage);
+							if (dlgTransmittChangeMessage!=null)
+							{
+								dlgTransmittChangeMessage(actualMessage);
+							}
+						}
+						catch (Exception e)
+						{
+							errorOut.Report(e, errorOut.ShowType.ErrorDebug);
 						}
 						actualMessage.SendToTheListener();
 					}                    
@@ -103,9 +112,9 @@ namespace Common
 				recallItemContainer.ActionTimer();             
                
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
-				// tja was machen wir jetzt
+				errorOut.Report(e, errorOut.ShowType.ErrorDebug);
 			}
 		}
 

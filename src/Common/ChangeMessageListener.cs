@@ -124,7 +124,7 @@ namespace Common
 				int count = list.Count;
 				for (int i = 0; i < count; i++)
 				{
-					// An exception from one receiver is swallowed so the remaining receivers still
+					// An exception from one receiver is reported, and the remaining receivers still
 					// get the message.
 					try
 					{
@@ -134,9 +134,9 @@ namespace Common
 							item.SendMessage(message);
 						}
 					}
-					catch
+					catch (System.Exception e)
 					{
-						// tja man ufft schlucken was jetzt???
+						errorOut.Report(e, errorOut.ShowType.ErrorDebug);
 					}
 				}
 				// The flag is cleared before purging. Marked entries are then removed from the

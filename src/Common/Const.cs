@@ -877,7 +877,7 @@ namespace Common
         public const string Cmd_Description_254_9 = "Colour: Reserved";
         public const string Cmd_Description_255_9 = "Colour: Query Extended Version Number";
 
-        public const string Cmd_Description_272_9 = "Colour: Enable Device Type 8";
+        public const string Cmd_Description_272_9 = "Colour: Enable Device Type 9";
 
         #endregion
 

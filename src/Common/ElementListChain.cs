@@ -132,7 +132,7 @@ namespace Common
             // Goes back to the parent. If the parent has no children left to enter, it keeps
             // climbing; false means the root has been reached.
             ElementListChain myChain = this.Delete();
-            return (myChain.containerIndex < myChain.element.Count || myChain.Up());
+            return (!myChain.SeenAllSubElements() || myChain.Up());
         }
 
         public bool BeforeFirstPosition()

@@ -436,8 +436,10 @@ namespace Common
                         this.DlgOpenResultDialog(parFlagDaliDeviceInfos);
                     }
             }
-            catch
-            { }
+            catch (Exception e)
+            {
+                errorOut.Report(e, errorOut.ShowType.ErrorDebug);
+            }
 
         }
 
@@ -449,6 +451,7 @@ namespace Common
                 ErrorContainerResultForm dialog = new ErrorContainerResultForm();
                 dialog.SetData(this, parFlagDaliDeviceInfos);
                 dialog.ShowDialog();
+                dialog.Dispose();
             }
         }
     }

@@ -160,13 +160,11 @@ namespace Common
 		/// </summary>
 		public void Disconnect()
 		{
-			// A single connection is released alone and the method returns. Recorded elements stay
-			// connected until the next call.
+			// The single connection is released first, then every recorded element.
 			if (connectElement != null)
 			{
 				Disconnect(connectElement);
 				connectElement = null;
-				return;
 			}
 			if (connectionMonitor != null)
 			{

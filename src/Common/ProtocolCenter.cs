@@ -81,7 +81,7 @@ namespace Common
 		public static void Add(ProtocolItem pi) {
 			AddLog(pi);
 			// The file gets the original item, and the container gets a copy with resolved texts
-			// and a new time stamp.
+			// and the same time stamp.
 			protocolContainer.Add(new ProtocolItem(pi));
 		}
 

@@ -185,9 +185,10 @@ namespace Common
 			SetItemElement();
 			// Text and additional text are passed through Resource.GetString, so the copy holds
 			// the resolved strings. The quitNotifications list is shared with the original, not
-			// copied. The copy's timeStamp is its own construction time, not the original's.
+			// copied. The copy keeps the original's timeStamp.
 			SetItemData(pi.protocolType, pi.loggingType, pi.source, ((pi.text != null) ? Resource.GetString(pi.text) : pi.text), ((pi.textAdditional != null) ? Resource.GetString(pi.textAdditional) : pi.textAdditional));
 			quitNotifications = pi.quitNotifications;
+			timeStamp = pi.timeStamp;
 		}
 
 		public override StringObject GetDataItemStringObject(DataItemDiscriptor discriptor) {

@@ -16,10 +16,8 @@ namespace Common
             SetTextItem(self);
             foreach (Control item in self.Controls)
             {
-                // Exact type match: MenuStrip, StatusStrip and other ToolStrip subclasses fail it
-                // and go through RecurseThroughText, which sets only their Text and never visits
-                // their Items.
-                if (item.GetType() == typeof(ToolStrip))
+                // ToolStrip and its subclasses (MenuStrip, StatusStrip) have their Items visited.
+                if (item is ToolStrip)
                 {
                     ResourceHelper.SetTextToolStrip(item as ToolStrip);
                 }

@@ -111,7 +111,7 @@ namespace Common
         }     
       public override int GetHashCode()
       {
-          return base.GetHashCode();
+          return Name.GetHashCode();
       }
 
 

@@ -327,7 +327,7 @@ namespace Common
         }
 
         /// <summary>
-        /// Unlike SetXY, this marks the whole colour as valid without sending a change message.
+        /// Like SetXY, this marks the whole colour as valid, but the mode change sends no change message.
         /// </summary>
         public void SetMired(UInt16 parMired)
         {
@@ -338,15 +338,15 @@ namespace Common
 
         public bool SetXY(double param_x, double param_y)
         {
-            this.colourMode = (byte)TypeColourMode.xy;
-            // Both coordinates must lie in 0..1 and their sum must not exceed 1. The mode is
-            // switched to xy before this check, so a rejected call still changes the mode.
+            // Both coordinates must lie in 0..1 and their sum must not exceed 1; a rejected call
+            // leaves the colour as it was.
             if (param_x < 0d || param_x > 1d || param_y < 0d || param_y > 1d || (param_x + param_y) > 1d)
                 return (false);
             // Scales the 0..1 coordinate onto the full 16-bit range and truncates, e.g. 0.5 *
             // 65535 = 32767.5 becomes 32767, and 1.0 becomes 65535.
-            this.x.Wert = (UInt16)(param_x * 65535);
-            this.y.Wert = (UInt16)(param_y * 65535);
+            this.x.ValidWert = (UInt16)(param_x * 65535);
+            this.y.ValidWert = (UInt16)(param_y * 65535);
+            this.ValidColourMode = (byte)TypeColourMode.xy;
             return (true);
         }
 

@@ -60,18 +60,26 @@ namespace Common
         //==================================================================
         public ValueRange() { }
         /// <summary>
-        /// Copies the integer bounds and the count. A Value or Range source is stored as Set, so
-        /// the getter keeps deriving Value/Range from the copied bounds.
+        /// Copies the integer and double bounds, the text and the count. A Value or Range source is
+        /// stored as Set, a ValueDouble or RangeDouble one as SetDouble, so the getter keeps
+        /// deriving them from the copied bounds.
         /// </summary>
         public ValueRange(ValueRange valueRange)
         {
             wertMin = valueRange.wertMin;
             wertMax = valueRange.wertMax;
+            wertMinDouble = valueRange.wertMinDouble;
+            wertMaxDouble = valueRange.wertMaxDouble;
+            text = valueRange.text;
             count = valueRange.Count;
 
             if ((valueRange.State == TypeValueRangeState.Range) || (valueRange.State == TypeValueRangeState.Value))
             {
                 state = TypeValueRangeState.Set;
+            }
+            else if ((valueRange.State == TypeValueRangeState.RangeDouble) || (valueRange.State == TypeValueRangeState.ValueDouble))
+            {
+                state = TypeValueRangeState.SetDouble;
             }
             else
             {

@@ -75,8 +75,8 @@ namespace DaliCommunication
     }
 
     /// <summary>
-    /// When Data is not a DaliUnit_Base, the whole list is written. Exceptions are swallowed, so a
-    /// failed write is not reported.
+    /// When Data is not a DaliUnit_Base, the whole list is written. A failed write is reported as
+    /// an error in the protocol.
     /// </summary>
     public static void WriteSyrovioXml(XmlWriter writer, XmlFileItemWrite parInfo)
     {
@@ -91,11 +91,14 @@ namespace DaliCommunication
 
         daliUnitContainer.WriteXml(writer, daliUnit);
       }
-      catch { }
+      catch (Exception e)
+      {
+        ProtocolCenter.Add(LogbookTypes.RaiseCategory.ERROR, LogbookTypes.Logging.FILE, e);
+      }
     }
     /// <summary>
     /// When Data is null the file name is empty, and when it is not a string the file name is null.
-    /// Exceptions are swallowed.
+    /// A failed read is reported as an error in the protocol.
     /// </summary>
     public static void ReadSyrovioXml(XmlReader reader, XmlFileItemRead parInfo)
     {
@@ -111,7 +114,10 @@ namespace DaliCommunication
 
         daliUnitContainer.ReadFile(reader, fileName);
       }
-      catch { }
+      catch (Exception e)
+      {
+        ProtocolCenter.Add(LogbookTypes.RaiseCategory.ERROR, LogbookTypes.Logging.FILE, e);
+      }
     }
   }
 

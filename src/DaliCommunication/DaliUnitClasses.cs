@@ -166,18 +166,18 @@ namespace DaliCommunication
         }
         /// <summary>
         /// Runs on a thread-pool thread, since System.Threading.Timer is used, so the callback does
-        /// not run on the UI thread. It drops the timer before reporting false, so a later
-        /// InternOpenParameterReadFinished finds no timer and reports nothing.
+        /// not run on the UI thread. The timer is taken atomically, so only one of this and
+        /// InternOpenParameterReadFinished finds it and reports.
         /// </summary>
         private void DlgOpenResultTimeOut(object state)
         {
-            if (openResultTimeOut != null)
+            System.Threading.Timer timer = Interlocked.Exchange(ref openResultTimeOut, null);
+            if (timer != null)
             {
-                openResultTimeOut.Dispose();
-                openResultTimeOut = null;
+                timer.Dispose();
+                if (dlgDaliUnitOpenResult != null)
+                    dlgDaliUnitOpenResult(this, false);
             }
-            if (dlgDaliUnitOpenResult != null)
-                dlgDaliUnitOpenResult(this, false);
         }
         /// <summary>
         /// Reports success only while the one-second timer is still pending. Once the timeout has
@@ -185,10 +185,10 @@ namespace DaliCommunication
         /// </summary>
         public void InternOpenParameterReadFinished()
         {
-            if (openResultTimeOut != null)
+            System.Threading.Timer timer = Interlocked.Exchange(ref openResultTimeOut, null);
+            if (timer != null)
             {
-                openResultTimeOut.Dispose();
-                openResultTimeOut = null;
+                timer.Dispose();
 
                 if (dlgDaliUnitOpenResult != null)
                     dlgDaliUnitOpenResult(this, true);

@@ -266,9 +266,15 @@ namespace DaliCommunication
     public bool ReadFile(string fileName)
     {
       XmlReader xmlReader = new XmlReader(fileName);
-      bool ret = ReadFile(xmlReader, fileName);
-
-      xmlReader.Xml.Close();
+      bool ret;
+      try
+      {
+        ret = ReadFile(xmlReader, fileName);
+      }
+      finally
+      {
+        xmlReader.Xml.Close();
+      }
       return ret;
     }
 
@@ -282,10 +288,16 @@ namespace DaliCommunication
       readAdapterFile = new Adapter_File(fileName);
       GuidConnectionContainer guidConnectionContainer = new GuidConnectionContainer();
       reader.Tag = guidConnectionContainer;
-      bool ret = ReadXml(reader);
-      guidConnectionContainer.Reconnect();
-
-      readAdapterFile = null;
+      bool ret;
+      try
+      {
+        ret = ReadXml(reader);
+        guidConnectionContainer.Reconnect();
+      }
+      finally
+      {
+        readAdapterFile = null;
+      }
       return ret;
     }
 

@@ -363,10 +363,10 @@ namespace DaliCommunication
                 {
                     // Only category and shortName feed the summary, so GTINs carrying neither,
                     // such as the productName-only entries from InitGenerated, get no record.
-                    // Records are keyed by xGtin alone, so items stored under a sub-device land in
-                    // the parent's record. Unlike the string lookups, the last item wins here. The
-                    // gateway's "Gateway" category is replaced by "GlassTouch" from the sub-device
-                    // items added after it.
+                    // Records are keyed by xGtin; items stored under a sub-device describe the
+                    // attached panel, not the device, and are skipped. Unlike the string lookups,
+                    // the last item wins here.
+                    if (deviceData.subGtin != null) continue;
                     switch (deviceData.propertyId)
                     {
                         case "category":

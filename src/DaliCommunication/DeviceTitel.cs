@@ -65,7 +65,7 @@ namespace DaliCommunication
                     case TypeDeviceTitelClass.ControlGear:
                         return Resource.GetString("IDS_Ballast");
 
-                    case TypeDeviceTitelClass.InputChannel:
+                    case TypeDeviceTitelClass.InputCoupler:
                         return Resource.GetString("IDS_Coupler");
 
                     case TypeDeviceTitelClass.InputRemote:
