@@ -36,7 +36,7 @@ namespace Common
                 // An index out of range returns null instead of throwing.
                 if (i >= 0 && this.container != null && i < this.container.Count)
                 {
-                    return (ButtonParameter)this.container[i];
+                    return this.container[i];
                 }
                 else return null;
             }

@@ -39,36 +39,36 @@ namespace Common
 					chainCount = 0;
 					lock (sendMessageQueueLocker)
 					{
-						actualMessage = (ChangeMessage)sendMessageQueue.Dequeue();
+						actualMessage = sendMessageQueue.Dequeue();
 						if (sendMessageQueue.Count > 0)
 						{
 							int index = 0;
-							ChangeMessage firstMessage = actualMessage;
+							ChangeMessage chainTail = actualMessage;
 							while (index < sendMessageQueue.Count)
 							{
 								// Later queued messages for the same listener number are taken out
 								// of the queue and linked behind the current message in queue
 								// order. The listener then gets one chained delivery instead of
 								// many.
-								if	(((ChangeMessage)sendMessageQueue.queue[index]).changeMessageListener.number ==
-									((ChangeMessage)actualMessage).changeMessageListener.number)
+								if	(sendMessageQueue.queue[index].changeMessageListener.number ==
+									actualMessage.changeMessageListener.number)
 								{
 									// A message with the same index as the current chain tail is
 									// still removed from the queue but is not linked, so it is
 									// dropped.
-									if (firstMessage.index != ((ChangeMessage)sendMessageQueue.queue[index]).index)
+									if (chainTail.index != sendMessageQueue.queue[index].index)
 									{
-										firstMessage.chain = ((ChangeMessage)sendMessageQueue.queue[index]);
+										chainTail.chain = sendMessageQueue.queue[index];
 									}
 									sendMessageQueue.queue.RemoveAt(index);
-									if (firstMessage.chain != null)
+									if (chainTail.chain != null)
 									{ 
 										// Advance to the new tail and cut any link it still
 										// carries, so an older chain is not carried along.
-										firstMessage = (ChangeMessage)(firstMessage.chain);
-										if (firstMessage.chain != null)
+										chainTail = chainTail.chain;
+										if (chainTail.chain != null)
 										{ 
-											firstMessage.chain = null; 
+											chainTail.chain = null; 
 										}
 										chainCount++;
 										// After 30 links merging stops. Remaining messages for

@@ -215,9 +215,8 @@ namespace Common
             {
                 for (int i = 0; i < parErrorContainer.Count; i++)
                 {
-                    ErrorItem checkItem = parErrorContainer.GetItem(i);
                     // Entries are shared by reference with the other container, not copied.
-                    this.Add(checkItem);
+                    this.Add(parErrorContainer.GetItem(i));
                 }
             }
         }

@@ -68,7 +68,7 @@ namespace Common
                 // nested submenu items stay untranslated.
                 if (item.GetType() == typeof(ToolStripDropDownButton))
                 {
-                    SetTextItem(item as ToolStripDropDownButton);
+                    SetTextItem(item);
                     foreach (var child1 in (item as ToolStripDropDownButton).DropDownItems)
                     {
                         SetTextItem(child1 as ToolStripItem);
@@ -76,7 +76,7 @@ namespace Common
                 }
                 else
                 {
-                    SetTextItem(item as ToolStripItem);
+                    SetTextItem(item);
                 }
             }
         }
@@ -119,33 +119,33 @@ namespace Common
         public Dictionary<string, string> inverse =
             new Dictionary<string, string>();
 
-        private bool specialFeature;
+        private bool useOwnTexts;
 
         public ResourceManager(string parId)
         {
-            if ("ResText" == parId)
+            if (Const.ResText == parId)
             {
-                specialFeature = true;
+                useOwnTexts = true;
                 // Only factories registered before construction are applied to this instance.
                 Factory();
             }
             else
             {
-                specialFeature = false;
+                useOwnTexts = false;
             }
         }
 
         public ResourceManager(string resource, System.Reflection.Assembly assembly, string parId)
             : base(resource, assembly)
         {
-            if ("ResText" == parId)
+            if (Const.ResText == parId)
             {
-                specialFeature = true;
+                useOwnTexts = true;
                 Factory();
             }
             else
             {
-                specialFeature = false;
+                useOwnTexts = false;
             }
         }
 
@@ -159,7 +159,7 @@ namespace Common
         //Get key value pairs based on keys
         public override object GetObject(string name, CultureInfo culture)
         {
-            if (specialFeature)
+            if (useOwnTexts)
             {
                 // A key with no entry in either language comes back unchanged.
                 string result = name;
@@ -185,9 +185,9 @@ namespace Common
             }
         }
 
-        public object GetObjectFromText(string name)
+        public object GetObjectFromText(string text)
         {
-            return GetObjectFromText(name, ci);
+            return GetObjectFromText(text, ci);
         }
 
         //Load the specified text
@@ -198,15 +198,15 @@ namespace Common
             // Wording missing from inverse is returned as it is.
             if (inverse.ContainsKey(text))
             {
-                string no = inverse[text];
+                string key = inverse[text];
 
-                if (texts.ContainsKey(culture.ThreeLetterISOLanguageName) && texts[culture.ThreeLetterISOLanguageName].ContainsKey(no))
+                if (texts.ContainsKey(culture.ThreeLetterISOLanguageName) && texts[culture.ThreeLetterISOLanguageName].ContainsKey(key))
                 {
-                    result = texts[culture.ThreeLetterISOLanguageName][no].Replace(@"\r\n", "\r\n");
+                    result = texts[culture.ThreeLetterISOLanguageName][key].Replace(@"\r\n", "\r\n");
                 }
-                else if (texts.ContainsKey(defaultLanguage) && texts[defaultLanguage].ContainsKey(no))
+                else if (texts.ContainsKey(defaultLanguage) && texts[defaultLanguage].ContainsKey(key))
                 {
-                    result = texts[defaultLanguage][no].Replace(@"\r\n", "\r\n");
+                    result = texts[defaultLanguage][key].Replace(@"\r\n", "\r\n");
                 }
             }
             return result;

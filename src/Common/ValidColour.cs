@@ -304,8 +304,7 @@ namespace Common
 
         public override void Clear()
         {
-            // 0xff matches TypeColourMode.Nothing.
-            this.colourMode = 0xff;
+            this.colourMode = (byte)TypeColourMode.Nothing;
             this.Mired.Wert = 0;
             this.Mired.Valid = false;
             this.x.Wert = 0;

@@ -56,18 +56,18 @@ namespace Common
             byte colourMode = paramValidColour.ColourMode;
             switch (colourMode)
             {
-                case 0: //x,y
+                case (byte)ValidColour.TypeColourMode.xy:
                     {
                         colourData[0].CaptureValidUInt16(paramValidColour.x); 
                         colourData[1].CaptureValidUInt16(paramValidColour.y); 
                         break;
                     }
-                case 1:  //Mr
+                case (byte)ValidColour.TypeColourMode.Mired:
                     {
                         colourData[0].CaptureValidUInt16(paramValidColour.Mired);
                         break;
                     }
-                case 2: //Primary
+                case (byte)ValidColour.TypeColourMode.Primary:
                     {
                         for (int i = 0; i < 6; i++) 
                         {
@@ -75,7 +75,7 @@ namespace Common
                         }
                         break;
                     }
-                case 3:  //Rgb
+                case (byte)ValidColour.TypeColourMode.RGB:
                     {
                         for (int i = 0; i < 6; i++) 
                         {

@@ -146,8 +146,7 @@ namespace Common.Forms
 
             if (reportSectionRoot != null)
             {
-                ReportGeneratorHTML reportGeneratorHTML = new ReportGeneratorHTML();
-                string html = reportGeneratorHTML.GenerateHTML(reportSectionRoot);
+                string html = new ReportGeneratorHTML().GenerateHTML(reportSectionRoot);
                 ReportHtml = html;
                 SetHtml(html);
             }
