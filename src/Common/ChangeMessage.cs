@@ -332,11 +332,11 @@ namespace Common {
         {
             if (queue.Count > 0)
             {
-                ChangeMessage messsage = queue[0];
+                ChangeMessage message = queue[0];
                 // Removing from the front moves every remaining entry, so the cost grows with the
                 // queue length.
                 queue.RemoveAt(0);
-                return messsage;
+                return message;
             }
             // Returns null for an empty queue instead of throwing.
             return null;

@@ -157,53 +157,53 @@ namespace Common
 		public string GetTargetString()
 		{
 			// Comma-separated debug names, with "?" for unnamed entries.
-			StringBuilder list = new StringBuilder();
+			StringBuilder names = new StringBuilder();
 			if (this.list != null)
 			{
 				foreach (ChangeMessageListenerItem listItem in this.list)
 				{
-					if (list.Length > 0)
+					if (names.Length > 0)
 					{
-						list.Append(", ");
+						names.Append(", ");
 					}
 					if (listItem.debugReceiverName != null)
 					{
-						list.Append(listItem.debugReceiverName); 
+						names.Append(listItem.debugReceiverName); 
 					}
 					else
 					{
-						list.Append("?"); 
+						names.Append("?"); 
 					}
 				}
 			}
-			return list.ToString();
+			return names.ToString();
 		}
 
 		public string GetTargetString(ChangeMessage message)
 		{
-			StringBuilder list = new StringBuilder();
+			StringBuilder names = new StringBuilder();
 			if (this.list!=null)
 			{
 				foreach (ChangeMessageListenerItem listItem in this.list)
 				{
                if (listItem.CheckFilter(message))
                {
-                  if (list.Length > 0)
+                  if (names.Length > 0)
                   {
-                     list.Append(", ");
+                     names.Append(", ");
                   }
                   if (listItem.debugReceiverName != null)
                   {
-                     list.Append(listItem.debugReceiverName);
+                     names.Append(listItem.debugReceiverName);
                   }
                   else
                   {
-                     list.Append("?");
+                     names.Append("?");
                   }
                }
 				}
 			}
-			return list.ToString();
+			return names.ToString();
 		}
 
 

@@ -111,23 +111,23 @@ namespace Common
         public override StringObject ToStringObject(ValidBase parValidBase)
       {
         string str;
-        bool flag = false;
+        bool isYes = false;
 
         // Only ValidBool and ValidByte carry a flag here. Any other type is shown as no. An
         // invalid value gives null rather than text.
         if (parValidBase is ValidBool)
         {
-          flag = ((ValidBool)parValidBase).Wert;
+          isYes = ((ValidBool)parValidBase).Wert;
         }
         else if (parValidBase is ValidByte)
         {
           if (((ValidByte)parValidBase).Wert != 0)
-            flag = true;
+            isYes = true;
         }
 
         if (parValidBase.Valid)
         {
-          if (flag)
+          if (isYes)
             str = valueYes;
           else
             str = valueNo;
@@ -172,19 +172,19 @@ namespace Common
         /// </summary>
         public override bool SetDataItem(ref string parValueString, ref string parError, ValidBase parValidBase)
       {
-        bool flag = false;
+        bool isYes = false;
 
         if (string.Compare(parValueString, valueYes, true) == 0)
-          flag = true;
+          isYes = true;
 
         if (parValidBase is ValidBool)
         {
-          ((ValidBool)parValidBase).ValidWert = flag;
+          ((ValidBool)parValidBase).ValidWert = isYes;
           return true;
         }
         else if (parValidBase is ValidByte)
         {
-          if (flag) ((ValidByte)parValidBase).ValidWert = 1; else
+          if (isYes) ((ValidByte)parValidBase).ValidWert = 1; else
           {
             ((ValidByte)parValidBase).ValidWert = 0;
           }
@@ -192,7 +192,7 @@ namespace Common
         }
         else if (parValidBase is ValidUInt16)
         {
-          if (flag) ((ValidUInt16)parValidBase).ValidWert = 1; else
+          if (isYes) ((ValidUInt16)parValidBase).ValidWert = 1; else
           {
             ((ValidUInt16)parValidBase).ValidWert = 0;
           }
@@ -544,10 +544,10 @@ namespace Common
       {
         // -1 means no match. That is why GetIdByText returns int, so that ids 0 to 255 stay
         // usable.
-        int idString = this.GetIdByText(parValueString);
-        if (idString >= 0)
+        int id = this.GetIdByText(parValueString);
+        if (id >= 0)
         {
-          validByte.ValidWert = (byte)idString;
+          validByte.ValidWert = (byte)id;
           return true;
         }
       }
@@ -931,9 +931,9 @@ namespace Common
         if (parValidBase != null && parValidBase.Valid)
         {
           // The cast to uint drops any fraction before the minutes are formatted as time text.
-          double d = (uint)parValidBase.ToDouble();
+          uint minutes = (uint)parValidBase.ToDouble();
 
-          return new StringObject(StringUtil.NumberToTimeString((uint)d));
+          return new StringObject(StringUtil.NumberToTimeString(minutes));
         }
         return null;
       }
@@ -944,8 +944,7 @@ namespace Common
 
       if (parValidBase != null)
       {
-        double i = parValidBase.ToDouble();
-        return new StringObject(NumberToString(i), parValidBase.Valid);
+        return new StringObject(NumberToString(parValidBase.ToDouble()), parValidBase.Valid);
       }
 
       return null;
@@ -1142,59 +1141,58 @@ public override bool SetDataItem(ref string parValueString, ref string parError,
     /// </summary>
     public override bool SetDataItem(ref string parValueString, ref string parError, ref byte[] parArray)
     {
-      double itemString = 0;
+      double number = 0;
       if (unitString == null || unitString == string.Empty)
       {
-        itemString = StringUtil.StringToDouble(parValueString);
+        number = StringUtil.StringToDouble(parValueString);
       }
       else
       {
-        string filter = unitString;
-        itemString = StringUtil.StringToDouble(parValueString.Trim(filter.ToCharArray()));
+        number = StringUtil.StringToDouble(parValueString.Trim(unitString.ToCharArray()));
       }
-      itemString = Math.Round(itemString, 0);
+      number = Math.Round(number, 0);
 
-      if (itemString < 0) itemString = 0;
+      if (number < 0) number = 0;
 
       if (unitString == null || unitString == string.Empty)
       {
-        parValueString = itemString.ToString();
+        parValueString = number.ToString();
       }
       else
       {
-        parValueString = itemString.ToString() + " " + unitString;
+        parValueString = number.ToString() + " " + unitString;
       }
 
       // Picks the shortest little-endian length that holds the value: with no fixed size, the loop
       // stops at the first length where the value is below 256^length. For example, 300 needs 2
       // bytes and 0 needs 1. With a fixed size, the length is always BigEndianByteSize.
-      ulong tmp = (ulong)itemString;
-      ulong val = 0x100;
-      int maxLen = 1;
+      ulong remaining = (ulong)number;
+      ulong limit = 0x100;
+      int byteLength = 1;
 
       if (bigEndianByteSize == 0)
       {
-        maxLen = 1;
-        for (; maxLen <= 8; maxLen++)
+        byteLength = 1;
+        for (; byteLength <= 8; byteLength++)
         {
-          if (tmp < val) break;
-          val *= 0x100;
+          if (remaining < limit) break;
+          limit *= 0x100;
         }
       }
       else
       {
-        maxLen = bigEndianByteSize;
+        byteLength = bigEndianByteSize;
       }
 
-      parArray = new byte[maxLen];
+      parArray = new byte[byteLength];
 
       if (bigEndianByteSize == 0)
       {
         // Little-endian: the lowest byte goes first. For example, 300 becomes {0x2C, 0x01}.
-        for (int i = 0; i < maxLen; i++)
+        for (int i = 0; i < byteLength; i++)
         {
-          parArray[i] = (byte)(tmp & 0xFF);
-          tmp >>= 8;
+          parArray[i] = (byte)(remaining & 0xFF);
+          remaining >>= 8;
         }
       }
       else
@@ -1202,10 +1200,10 @@ public override bool SetDataItem(ref string parValueString, ref string parError,
         // Fills the array from the last byte back, so the most significant byte comes first. For
         // example, 0x1234 with size 2 becomes {0x12, 0x34}. Only the low BigEndianByteSize bytes
         // of the value are written.
-        for (int i = maxLen - 1; i >= 0; i--)
+        for (int i = byteLength - 1; i >= 0; i--)
         {
-          parArray[i] = (byte)(tmp & 0xFF);
-          tmp >>= 8;
+          parArray[i] = (byte)(remaining & 0xFF);
+          remaining >>= 8;
         }
       }
 
@@ -1582,8 +1580,8 @@ public override bool SetDataItem(ref string parValueString, ref string parError,
     {
       // The text is parsed and formatted again, so the user sees the normalised colour text. The
       // check always succeeds.
-      uint tmp = ColorStringUtil.StringToLongColorNumber(parValueString);
-      parValueString = ColorStringUtil.LongColorNumberToString(tmp);
+      uint colourNumber = ColorStringUtil.StringToLongColorNumber(parValueString);
+      parValueString = ColorStringUtil.LongColorNumberToString(colourNumber);
       return true;
     }
 
@@ -1644,9 +1642,9 @@ public override bool SetDataItem(ref string parValueString, ref string parError,
     public override bool CheckDataItem(ref string parValueString, ref string parError)
     {
       // The text is parsed and formatted again to normalise how the address is written.
-      ValidUInt16 vUInt16 = KnxUtil.FromString(parValueString);
+      ValidUInt16 groupAddress = KnxUtil.FromString(parValueString);
 
-      parValueString = KnxUtil.ToString(vUInt16);
+      parValueString = KnxUtil.ToString(groupAddress);
 
       return true;
     }

@@ -102,10 +102,10 @@ namespace Common
         /// </summary>
         public ElementListChain Delete()
         {
-            ElementListChain myChain = this.chainUp;
+            ElementListChain parent = this.chainUp;
             this.chainUp.chainDown = null;
             this.chainUp = null;
-            return myChain;
+            return parent;
         }
 
         public bool Down()
@@ -131,8 +131,8 @@ namespace Common
             }
             // Goes back to the parent. If the parent has no children left to enter, it keeps
             // climbing; false means the root has been reached.
-            ElementListChain myChain = this.Delete();
-            return (!myChain.SeenAllSubElements() || myChain.Up());
+            ElementListChain parent = this.Delete();
+            return (!parent.SeenAllSubElements() || parent.Up());
         }
 
         public bool BeforeFirstPosition()

@@ -246,8 +246,8 @@ namespace Common
 			{              
 				try
 				{
-					TypeDlgChangeMessageEventHandler dlgUpdateParameter = new TypeDlgChangeMessageEventHandler(DlgChangeMessageEventHandler); 
-					userControl.Invoke(dlgUpdateParameter, new object[]{message});
+					TypeDlgChangeMessageEventHandler invoker = new TypeDlgChangeMessageEventHandler(DlgChangeMessageEventHandler); 
+					userControl.Invoke(invoker, new object[]{message});
 				}
 				catch
 				{

@@ -218,20 +218,20 @@ namespace Common
 		}
 
 		private void UpdateProgress() {
-			uint tmpCount = 0;
-			uint count = 0;
+			uint stepSum = 0;
+			uint stepCountSum = 0;
 
 			// Only the first size.Wert channels are counted; SetSize keeps that value equal to the
 			// list length.
 			for (int i = 0; i < size.Wert; i++) {
-				tmpCount += progressChannel[i].step;
-				count += progressChannel[i].stepCount;
+				stepSum += progressChannel[i].step;
+				stepCountSum += progressChannel[i].stepCount;
 			}
-			if (count != 0) {
+			if (stepCountSum != 0) {
 				// All channels are summed before dividing, so a channel weighs in by its step
 				// count. For example, channels at 3/10 and 1/5 give 4 * 100 / 15 = 26.67, which is
 				// shown as 26%.
-				UpdateProgress(((double)tmpCount * 100) / count);
+				UpdateProgress(((double)stepSum * 100) / stepCountSum);
 			} else {
 				// With no steps defined in any channel, the progress counts as finished (100%),
 				// and IsFree returns true.
@@ -284,24 +284,23 @@ namespace Common
 		/// <summary>
 		/// Changes the number of channels
 		/// </summary>
-		/// <param name="s"></param>
-		public void SetSize(byte s) {
+		/// <param name="parSize"></param>
+		public void SetSize(byte parSize) {
 			// A size of zero and an unchanged size are ignored. Shrinking removes channels from
 			// the end of the list.
-			if (this.progressChannel.Count != s && s > 0) {
+			if (this.progressChannel.Count != parSize && parSize > 0) {
 
-				if (this.progressChannel.Count < s) {
-					for (byte i = (byte)progressChannel.Count; i < s; i++) {
-						ProgressChannel tmpChannel = new ProgressChannel();
-						progressChannel.Add(tmpChannel);
+				if (this.progressChannel.Count < parSize) {
+					for (byte i = (byte)progressChannel.Count; i < parSize; i++) {
+						progressChannel.Add(new ProgressChannel());
 					}
 				}
 				else {
-					for (byte i = (byte)progressChannel.Count; i > s; i--) {
+					for (byte i = (byte)progressChannel.Count; i > parSize; i--) {
 						progressChannel.RemoveAt(i - 1);
 					}
 				}
-				this.size.ValidWert = s;
+				this.size.ValidWert = parSize;
 			}
 		}
 
@@ -320,15 +319,15 @@ namespace Common
 		/// <summary>
 		/// Adds a new channel at the end of the channel list.
 		/// </summary>
-		/// <param name="parStepCout">Number of Steps that this channel should reach</param>
+		/// <param name="parStepCount">Number of Steps that this channel should reach</param>
 		/// <returns> integer=-1 no free channel; integer>=0 channel</returns>
-		public int AddChannel(uint parStepCout) {
+		public int AddChannel(uint parStepCount) {
 			// size is a byte, so 255 channels is the limit. The new channel's index is the old
 			// size.
 			if (this.size.Wert < 255) {
 				byte id = this.size.Wert;
 				this.SetSize((byte)(id + 1));
-				this.SetStepCount(id, parStepCout);
+				this.SetStepCount(id, parStepCount);
 				return id;
 			} else {
 				return -1;
@@ -339,8 +338,8 @@ namespace Common
 		/// Shows a new number of steps. One step is 0%
 		/// </summary>
 		/// <param name="channel"></param>
-		/// <param name="stepCout"></param>
-		public void SetStepCount(byte channel, uint stepCout) {
+		/// <param name="stepCount"></param>
+		public void SetStepCount(byte channel, uint stepCount) {
 			if (channel < this.size.Wert) {
 				
 				// Progress is not recomputed here. It stays at 100 until the next SetStep or
@@ -348,7 +347,7 @@ namespace Common
 				if (this.progressValue.Wert != 100) {
 					this.UpdateProgress(100);
 				}
-				this.progressChannel[channel].stepCount = stepCout;
+				this.progressChannel[channel].stepCount = stepCount;
 				this.progressChannel[channel].step = 0;
 			}
 		}
@@ -357,10 +356,10 @@ namespace Common
 		/// Adds steps to the number of steps in a channel
 		/// </summary>
 		/// <param name="parChannel"></param>
-		/// <param name="additionalStepCout"></param>
-		public void AddStepCount(byte parChannel, uint additionalStepCout) {
+		/// <param name="additionalStepCount"></param>
+		public void AddStepCount(byte parChannel, uint additionalStepCount) {
 			if (parChannel < this.size.Wert) {
-				this.progressChannel[parChannel].stepCount += additionalStepCout;
+				this.progressChannel[parChannel].stepCount += additionalStepCount;
 				this.UpdateProgress();
 			}
 		}

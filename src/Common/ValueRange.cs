@@ -233,22 +233,22 @@ namespace Common
         /// <summary>
         /// The only capture here that accepts null; a null element makes the range Invalid.
         /// </summary>
-        public void CaptureValidByte(ValidByte valiByte)
+        public void CaptureValidByte(ValidByte validByte)
         {
-            if (valiByte != null)
+            if (validByte != null)
             {
-                if (valiByte.Valid)
+                if (validByte.Valid)
                 {
                     if (state == TypeValueRangeState.Clear)
                     {
-                        wertMin = valiByte.Wert;
-                        wertMax = valiByte.Wert;
+                        wertMin = validByte.Wert;
+                        wertMax = validByte.Wert;
                         state = TypeValueRangeState.Set;
                     }
                     else if (state != TypeValueRangeState.Invalid)
                     {
-                        if (wertMin > valiByte.Wert) wertMin = valiByte.Wert;
-                        if (wertMax < valiByte.Wert) wertMax = valiByte.Wert;
+                        if (wertMin > validByte.Wert) wertMin = validByte.Wert;
+                        if (wertMax < validByte.Wert) wertMax = validByte.Wert;
                     }
                 }
                 else
