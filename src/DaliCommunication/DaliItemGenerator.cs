@@ -277,7 +277,7 @@ namespace DaliCommunication
                         {
                             ms = (int)((daliItem.time - timeStart) * locConCorrection);
                         }
-                        daliItem.absoluteTime = absoluteTimeStart.AddMilliseconds(((uint)daliItem.time + ms) * 10);
+                        daliItem.absoluteTime = absoluteTimeStart.AddMilliseconds((daliItem.time + ms) * 10);
                     }
                     else
                     {

@@ -85,7 +85,7 @@ namespace DaliCommunication
             {
                 if (port.Valid == true && shortAddress.Valid == true && port.Wert < 255)
                 {
-                    if (shortAddress.Wert < 64)
+                    if (shortAddress.Wert < DALIConsts.NumberAddresses)
                     {
                         if (Options.GetOptionBool("startWithOne") == true)
                         {
@@ -111,7 +111,7 @@ namespace DaliCommunication
             get
             {
                 // Unlike PortAddressString, a broadcast address (255) also counts as virtual here.
-                if (port.Valid == true && shortAddress.Valid == true && port.Wert < 255 && shortAddress.Wert < 64)
+                if (port.Valid == true && shortAddress.Valid == true && port.Wert < 255 && shortAddress.Wert < DALIConsts.NumberAddresses)
                 {
                     return false;
                 }
@@ -305,7 +305,7 @@ namespace DaliCommunication
             }
             // This overload also accepts broadcast (255). The other overloads that check the
             // address accept only 0 to 63.
-            if (shortAddress < 64 || shortAddress == 255)
+            if (shortAddress < DALIConsts.NumberAddresses || shortAddress == 255)
             {
                 this.shortAddress.ValidWert = shortAddress;
             }
@@ -323,7 +323,7 @@ namespace DaliCommunication
             {
                 this.port.ValidWert = port;
             }
-            if (shortAddress < 64)
+            if (shortAddress < DALIConsts.NumberAddresses)
             {
                 this.shortAddress.ValidWert = shortAddress;
             }
@@ -343,7 +343,7 @@ namespace DaliCommunication
             {
                 this.port.ValidWert = port;
             }
-            if (shortAddress < 64)
+            if (shortAddress < DALIConsts.NumberAddresses)
             {
                 this.shortAddress.ValidWert = shortAddress;
             }
@@ -365,7 +365,7 @@ namespace DaliCommunication
             {
                 this.port.ValidWert = port;
             }
-            if (shortAddress < 64)
+            if (shortAddress < DALIConsts.NumberAddresses)
             {
                 this.shortAddress.ValidWert = shortAddress;
             }
@@ -729,7 +729,7 @@ namespace DaliCommunication
         {
             if (port.Valid == true && shortAddress.Valid == true)
             {
-                if (shortAddress.Wert < 64 || shortAddress.Wert == 255)
+                if (shortAddress.Wert < DALIConsts.NumberAddresses || shortAddress.Wert == 255)
                 {
                     if (this.deviceTitelClass == TypeDeviceTitelClass.InputSubCoupler && channel.Valid == false)
                     {
@@ -753,7 +753,7 @@ namespace DaliCommunication
             }
             if (xGtin.Valid == false)
             {
-                if (port.Valid == true && shortAddress.Valid == true && shortAddress.Wert < 64)
+                if (port.Valid == true && shortAddress.Valid == true && shortAddress.Wert < DALIConsts.NumberAddresses)
                 {
                     return 2;
                 }
@@ -763,7 +763,7 @@ namespace DaliCommunication
             {
                 return 1;
             }
-            if (port.Valid == true && shortAddress.Valid == true && shortAddress.Wert < 64)
+            if (port.Valid == true && shortAddress.Valid == true && shortAddress.Wert < DALIConsts.NumberAddresses)
             {
                 return 4;
             }

@@ -262,14 +262,12 @@ namespace DaliCommunication
     {
       if (!syrovioGearFactoryModeEnabled)
       {
-        DaliSequence sequence = null;
-
-        sequence = new DaliSequence(TypePriority.Fifth);
-        sequence.AddSyrovioCommand((byte)0xfe, (byte)0x4f, false, null);
-        sequence.AddSyrovioCommand((byte)0xfe, (byte)0x53, false, null);
-        sequence.AddSyrovioCommand((byte)0xfe, (byte)0x52, false, null);
-        sequence.AddSyrovioCommand((byte)0xfe, (byte)0x41, false, null);
-        sequence.AddSyrovioCommand((byte)0xfe, (byte)0x4d, false, null);
+        DaliSequence sequence = new DaliSequence(TypePriority.Fifth);
+        sequence.AddSyrovioCommand(0xfe, 0x4f, false, null);
+        sequence.AddSyrovioCommand(0xfe, 0x53, false, null);
+        sequence.AddSyrovioCommand(0xfe, 0x52, false, null);
+        sequence.AddSyrovioCommand(0xfe, 0x41, false, null);
+        sequence.AddSyrovioCommand(0xfe, 0x4d, false, null);
         SendSequence(sequence);
 
         syrovioGearFactoryModeEnabled = true;    // erst einmal annehmen! (wegen Latenzzeit)

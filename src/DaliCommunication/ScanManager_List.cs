@@ -179,8 +179,7 @@ namespace DaliCommunication
       if (result == TypeSequenceResult.Ok)
       {
         // Ergebnis in das aktuelle Element eintragen
-        bool back = this.ActualElement.SetScanStepResult(this, sequence);
-        if ((back == true) && (this.ActualElement.ScanStep(this) == TypeQueryDataItemResult.Run))
+        if ((this.ActualElement.SetScanStepResult(this, sequence) == true) && (this.ActualElement.ScanStep(this) == TypeQueryDataItemResult.Run))
         {
           // weitere Abfrage
           return;
