@@ -216,11 +216,7 @@ namespace DaliCommunication
       // get property object
       public override StringObject GetDataItemStringObject(DataItemDiscriptor parDiscriptor)
       {
-          StringObject stringObject;
-
-          stringObject = base.GetDataItemStringObject(parDiscriptor);
-
-          return stringObject;
+          return base.GetDataItemStringObject(parDiscriptor);
       }
 
       // check properties, format user text into value and in format for XML
@@ -521,67 +517,67 @@ namespace DaliCommunication
             }
             catch { }
 
-            string temp;
+            string valueText;
             tw = File.CreateText(fileName);
             try
             {
                 if (this.daliUnitProperties != null)
                 {
-                    temp = "";
+                    valueText = "";
                     if (daliUnitProperties.gtin.Valid)
-                        temp = daliUnitProperties.gtin.Text;
+                        valueText = daliUnitProperties.gtin.Text;
 
                     // Each line pads its label to 19 characters so the colons line up. Invalid or
                     // empty values print "?". For example, major 2 and minor 5 give "Firmware
                     // version   : 2.5".
-                    tw.WriteLine(String.Format("GTIN               : {0}", (temp != null && temp.Length > 0) ? temp : "?"));
+                    tw.WriteLine(String.Format("GTIN               : {0}", (valueText != null && valueText.Length > 0) ? valueText : "?"));
 
-                    temp = "";
+                    valueText = "";
                     if (daliUnitProperties.serialNumber.Valid)
-                        temp = daliUnitProperties.serialNumber.Text;
+                        valueText = daliUnitProperties.serialNumber.Text;
 
-                    tw.WriteLine(String.Format("Serial             : {0}", (temp != null && temp.Length > 0) ? temp : "?"));
-                    temp = "";
+                    tw.WriteLine(String.Format("Serial             : {0}", (valueText != null && valueText.Length > 0) ? valueText : "?"));
+                    valueText = "";
 
                     if (daliUnitProperties.versionMajor.Valid && daliUnitProperties.versionMinor.Valid)
-                        temp = daliUnitProperties.versionMajor.Wert.ToString() + "." + daliUnitProperties.versionMinor.Wert.ToString();
+                        valueText = daliUnitProperties.versionMajor.Wert.ToString() + "." + daliUnitProperties.versionMinor.Wert.ToString();
 
-                    tw.WriteLine(String.Format("Firmware version   : {0}", (temp != null && temp.Length > 0) ? temp : "?"));
-                    temp = "";
+                    tw.WriteLine(String.Format("Firmware version   : {0}", (valueText != null && valueText.Length > 0) ? valueText : "?"));
+                    valueText = "";
 
                     if (daliUnitProperties.hardwareId.Valid)
-                        temp = daliUnitProperties.hardwareId.Wert.ToString();
+                        valueText = daliUnitProperties.hardwareId.Wert.ToString();
 
-                    tw.WriteLine(String.Format("Hardware Id        : {0}", (temp != null && temp.Length > 0) ? temp : "?"));
-                    temp = "";
+                    tw.WriteLine(String.Format("Hardware Id        : {0}", (valueText != null && valueText.Length > 0) ? valueText : "?"));
+                    valueText = "";
 
                     if (daliUnitProperties.productId.Valid)
-                        temp = daliUnitProperties.productId.Wert.ToString();
+                        valueText = daliUnitProperties.productId.Wert.ToString();
 
-                    tw.WriteLine(String.Format("Product Id         : {0}", (temp != null && temp.Length > 0) ? temp : "?"));
-                    temp = "";
+                    tw.WriteLine(String.Format("Product Id         : {0}", (valueText != null && valueText.Length > 0) ? valueText : "?"));
+                    valueText = "";
 
                     if (daliUnitProperties.lineVoltage.Valid)
-                        temp = daliUnitProperties.lineVoltage.ToString();
+                        valueText = daliUnitProperties.lineVoltage.ToString();
 
-                    tw.WriteLine(String.Format("Line voltage       : {0}", (temp != null && temp.Length > 0) ? temp : "?"));
-                    temp = "";
+                    tw.WriteLine(String.Format("Line voltage       : {0}", (valueText != null && valueText.Length > 0) ? valueText : "?"));
+                    valueText = "";
                     if (daliUnitProperties.spy.Valid)
                     {
                         // Spy codes 0, 1 and 2 map to text. Any other value prints "?".
                         switch (daliUnitProperties.spy.Wert)
                         {
-                            case 0: temp = "off"; break;
+                            case 0: valueText = "off"; break;
 
-                            case 1: temp = "only signal"; break;
+                            case 1: valueText = "only signal"; break;
 
-                            case 2: temp = "on"; break;
+                            case 2: valueText = "on"; break;
 
-                            default: temp = "?"; break;
+                            default: valueText = "?"; break;
                         }
                     }
 
-                    tw.WriteLine(String.Format("Spy                : {0}", (temp != null && temp.Length > 0) ? temp : "?"));
+                    tw.WriteLine(String.Format("Spy                : {0}", (valueText != null && valueText.Length > 0) ? valueText : "?"));
                 }
             }
             finally
@@ -663,10 +659,10 @@ namespace DaliCommunication
         {
             if (reader != null && titel != null)
             {
-                string myString = string.Empty;
-                if (reader.Xml.ReadAttrString("titel", ref myString))
+                string titelText = string.Empty;
+                if (reader.Xml.ReadAttrString("titel", ref titelText))
                 {
-                    titel.ValidText = myString;
+                    titel.ValidText = titelText;
                 }
             }
         }
@@ -743,10 +739,10 @@ namespace DaliCommunication
         {
             if (reader != null && titel != null)
             {
-                string myString = string.Empty;
-                if (reader.Xml.ReadAttrString("titel", ref myString))
+                string titelText = string.Empty;
+                if (reader.Xml.ReadAttrString("titel", ref titelText))
                 {
-                    titel.ValidText = myString;
+                    titel.ValidText = titelText;
                 }
             }
         }

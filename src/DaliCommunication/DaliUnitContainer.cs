@@ -244,8 +244,7 @@ namespace DaliCommunication
       {
         if ((makeGuid == true) && (daliUnit.guid != null))
         {
-          System.Guid guid = new Guid(); guid = System.Guid.NewGuid();
-          daliUnit.guid.ValidText = guid.ToString();
+          daliUnit.guid.ValidText = System.Guid.NewGuid().ToString();
         }
         // The file adapter goes to the first unit created during a file read and is then cleared.
         // Units after it get no adapter.
@@ -320,20 +319,20 @@ namespace DaliCommunication
       foreach (Adapter_BaseScan adapterScan in Adapter_Base.ScanDevices(parDeviceToScan, formHandle, false))
       {
         // Known units are looked up by serial number. A unit that has no adapter also matches.
-        DaliUnit_Base daliUnit1 = GetDaliUnitBySerialNumber(adapterScan.serial, "Adapter_USB");
+        DaliUnit_Base knownUnit = GetDaliUnitBySerialNumber(adapterScan.serial, "Adapter_USB");
         // The unit is already bound to this scanned adapter, so only its title is refreshed.
-        if ((daliUnit1 != null) && ((daliUnit1.adapter != null) && (daliUnit1.adapter.XmlName == adapterScan.adapter)))
+        if ((knownUnit != null) && ((knownUnit.adapter != null) && (knownUnit.adapter.XmlName == adapterScan.adapter)))
         {
-          daliUnit1.adapter.ReadDeviceTitel(true, adapterScan, false);
+          knownUnit.adapter.ReadDeviceTitel(true, adapterScan, false);
         }
         else
         {
           DaliUnit_Base daliUnit = null;
           // A unit that matched by serial is reused only when connectVirtualUnits is set.
           // Otherwise a second unit with the same serial is created.
-          if ((daliUnit1 != null) && (connectVirtualUnits == true))
+          if ((knownUnit != null) && (connectVirtualUnits == true))
           {
-            daliUnit = daliUnit1;
+            daliUnit = knownUnit;
           }
           else
           {

@@ -559,7 +559,7 @@ namespace DaliCommunication
     {
       try
       {
-        string temp = "";
+        string serialText = "";
         switch (daliEvent.type)
         {
           case TypeDaliEventType.SpyOn:
@@ -595,13 +595,13 @@ namespace DaliCommunication
             versionMajor.ValidWert = (UInt16)(daliEvent.b2 + (daliEvent.bitSize << 8));
             try
             {
-              UInt32 u32Temp;
+              UInt32 hardwareIdValue;
               // This is the sum of the two low bytes of time, not a 16-bit join. For example
               // 0x00000305 gives 3 + 5 = 8.
-              u32Temp = (daliEvent.time & 0x000000FF) + ((daliEvent.time & 0x0000FF00) >> 8);
-              if (u32Temp != 0)
+              hardwareIdValue = (daliEvent.time & 0x000000FF) + ((daliEvent.time & 0x0000FF00) >> 8);
+              if (hardwareIdValue != 0)
               {
-                hardwareId.ValidWert = (UInt16)u32Temp;
+                hardwareId.ValidWert = (UInt16)hardwareIdValue;
               }
             }
             catch
@@ -609,11 +609,11 @@ namespace DaliCommunication
             }
             try
             {
-              UInt32 u32Temp;
-              u32Temp = ((daliEvent.time & 0x00FF0000) >> 16) + ((daliEvent.time & 0xFF000000) >> 24);
-              if (u32Temp != 0)
+              UInt32 productIdValue;
+              productIdValue = ((daliEvent.time & 0x00FF0000) >> 16) + ((daliEvent.time & 0xFF000000) >> 24);
+              if (productIdValue != 0)
               {
-                productId.ValidWert = (UInt16)u32Temp;
+                productId.ValidWert = (UInt16)productIdValue;
               }
             }
             catch
@@ -627,15 +627,15 @@ namespace DaliCommunication
               // Eight bytes from the top byte of time down to b0, as 16 uppercase hex digits. For
               // example time 0x12345678, bitSize 0x9A, b2 0xBC, b1 0xDE and b0 0xF0 give
               // "123456789ABCDEF0".
-              temp += FormatByte((byte)((daliEvent.time & 0xFF000000) >> 24), ref valid);
-              temp += FormatByte((byte)((daliEvent.time & 0x00FF0000) >> 16), ref valid);
-              temp += FormatByte((byte)((daliEvent.time & 0x0000FF00) >> 8), ref valid);
-              temp += FormatByte((byte)(daliEvent.time & 0x000000FF), ref valid);
-              temp += FormatByte(daliEvent.bitSize, ref valid);
-              temp += FormatByte(daliEvent.b2, ref valid);
-              temp += FormatByte(daliEvent.b1, ref valid);
-              temp += FormatByte(daliEvent.b0, ref valid);
-              serialNumber.Text = temp;
+              serialText += FormatByte((byte)((daliEvent.time & 0xFF000000) >> 24), ref valid);
+              serialText += FormatByte((byte)((daliEvent.time & 0x00FF0000) >> 16), ref valid);
+              serialText += FormatByte((byte)((daliEvent.time & 0x0000FF00) >> 8), ref valid);
+              serialText += FormatByte((byte)(daliEvent.time & 0x000000FF), ref valid);
+              serialText += FormatByte(daliEvent.bitSize, ref valid);
+              serialText += FormatByte(daliEvent.b2, ref valid);
+              serialText += FormatByte(daliEvent.b1, ref valid);
+              serialText += FormatByte(daliEvent.b0, ref valid);
+              serialNumber.Text = serialText;
               // The serial is valid only if at least one byte is neither 0x00 nor 0xFF.
               serialNumber.Valid = valid;
             }
@@ -643,17 +643,17 @@ namespace DaliCommunication
 
           case TypeDaliEventType.Gtin:
             {
-              UInt64 u64Temp;
-              UInt32 u32Temp;
+              UInt64 gtinValue;
+              UInt32 gtinLowBits;
 
-              u32Temp = daliEvent.b0;
-              u32Temp |= ((UInt32)daliEvent.b1) << 8;
-              u32Temp |= ((UInt32)daliEvent.b2) << 16;
-              u32Temp |= ((UInt32)daliEvent.bitSize) << 24;
+              gtinLowBits = daliEvent.b0;
+              gtinLowBits |= ((UInt32)daliEvent.b1) << 8;
+              gtinLowBits |= ((UInt32)daliEvent.b2) << 16;
+              gtinLowBits |= ((UInt32)daliEvent.bitSize) << 24;
               // A 48-bit value: the low 16 bits of time sit above bitSize, b2, b1 and b0. It is
               // stored as decimal text to match the GTIN constants.
-              u64Temp = (((UInt64)(daliEvent.time & 0x0000FFFF)) << 32) | u32Temp;
-              gtin.ValidText = u64Temp.ToString();
+              gtinValue = (((UInt64)(daliEvent.time & 0x0000FFFF)) << 32) | gtinLowBits;
+              gtin.ValidText = gtinValue.ToString();
             }
             break;
 

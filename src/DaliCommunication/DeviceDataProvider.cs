@@ -444,7 +444,7 @@ namespace DaliCommunication
                 {
                     if (propertyId == "productName")//generic product name by gtin prefix
                     {
-                        long dummy = 0;
+                        long gtinNumber = 0;
                         try
                         {
                             if (xGtin != null)
@@ -455,32 +455,32 @@ namespace DaliCommunication
                                     // parsed.
                                     if (xGtin == "MASK")
                                     {
-                                        dummy = 0;
+                                        gtinNumber = 0;
                                     }
                                     else
                                     {
-                                        dummy = Int64.Parse(xGtin);
+                                        gtinNumber = Int64.Parse(xGtin);
                                     }
                                 }
                                 catch
                                 {
-                                    dummy = 0;
+                                    gtinNumber = 0;
                                 }
                             }
                             // These are inclusive ranges covering every 13-digit number with one
                             // of these 7-digit prefixes, e.g. 4008321000000..4008321999999.
                             // Example: "4008321478948" has no productName item, parses to
                             // 4008321478948 and yields "SYROVIO device". "MASK", non-numeric text
-                            // or a value too large for Int64 leave dummy at 0 and miss both
+                            // or a value too large for Int64 leave gtinNumber at 0 and miss both
                             // branches, so the result stays null. Numbers with other prefixes,
                             // such as 4050821, also stay null.
-                            if (((dummy >= 4008321000000) && (dummy <= 4008321999999))
-                                || ((dummy >= 4052899000000) && (dummy <= 4052899999999))
-                                || ((dummy >= 4050300000000) && (dummy <= 4050300999999)))
+                            if (((gtinNumber >= 4008321000000) && (gtinNumber <= 4008321999999))
+                                || ((gtinNumber >= 4052899000000) && (gtinNumber <= 4052899999999))
+                                || ((gtinNumber >= 4050300000000) && (gtinNumber <= 4050300999999)))
                             {
                                 propertyValue = "SYROVIO device";
                             }
-                            else if ((dummy >= 4050737000000) && (dummy <= 4050737999999))
+                            else if ((gtinNumber >= 4050737000000) && (gtinNumber <= 4050737999999))
                             {
                                 propertyValue = "Jaldetia device";
                             }

@@ -189,7 +189,7 @@ namespace DaliCommunication.Adapter.Lan
         }
         public bool Send(string parStringData, bool parDirect)
         {
-            bool property = false;
+            bool result = false;
 
             try
             {
@@ -197,17 +197,17 @@ namespace DaliCommunication.Adapter.Lan
                 {
                     // Characters outside ASCII are encoded as '?'. Null or empty text sends
                     // nothing and returns false.
-                    property = Send(System.Text.Encoding.ASCII.GetBytes(parStringData.ToCharArray()), parDirect);
+                    result = Send(System.Text.Encoding.ASCII.GetBytes(parStringData.ToCharArray()), parDirect);
 
                 }
             }
             catch { }
 
-            return property;
+            return result;
         }
         public bool Send(byte[] parData, int parDataSize, bool parDirect)
         {
-            bool property = false;
+            bool result = false;
 
             try
             {
@@ -221,17 +221,17 @@ namespace DaliCommunication.Adapter.Lan
                     // A copy is queued, so the caller may reuse parData once this returns.
                     Array.Copy(parData, buffer, parDataSize);
 
-                    property = Send(buffer, parDirect);
+                    result = Send(buffer, parDirect);
 
                 }
             }
             catch { }
 
-            return property;
+            return result;
         }
         private bool Send(byte[] parData, bool parDirect)
         {
-            bool property = false;
+            bool result = false;
 
             try
             {
@@ -245,7 +245,7 @@ namespace DaliCommunication.Adapter.Lan
                             System.Threading.Monitor.PulseAll(sndQueueLocker);
                             // True here means only that the data was queued, not that it was
                             // written.
-                            property = true;
+                            result = true;
                         }
                     }
                     else
@@ -259,7 +259,7 @@ namespace DaliCommunication.Adapter.Lan
                                 // Waits with no timeout while holding the shared lock; other
                                 // direct sends and Close wait until OnDataSend signals.
                                 sendDone.WaitOne();
-                                property = true;
+                                result = true;
 
                             }
                             else
@@ -273,7 +273,7 @@ namespace DaliCommunication.Adapter.Lan
             }
             catch { }
 
-            return property;
+            return result;
         }
         public void Close()
         {
@@ -318,20 +318,20 @@ namespace DaliCommunication.Adapter.Lan
 
         public bool IsConnected()
         {
-            bool property = false;
+            bool connected = false;
             try
             {
                 lock (syncTcpClient)
                 {
                     if (tcpClient != null && tcpClient.Connected)
                     {
-                        property = true;
+                        connected = true;
                     }
                 }
             }
             catch { }
 
-            return property;
+            return connected;
 
         }
         public void OnConnect(System.IAsyncResult ar)
