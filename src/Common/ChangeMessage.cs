@@ -154,8 +154,8 @@ namespace Common {
 		}				
 
         /// <summary>
-        /// Copies type, element, name and source only. The listener, chain and chainCount are not
-        /// taken over, and the copy gets a new index.
+        /// Copies type, element, name and source only, one jump further. The listener, chain and
+        /// chainCount are not taken over, and the copy gets a new index.
         /// </summary>
         public ChangeMessage(ChangeMessage message)
         {

@@ -119,9 +119,7 @@ namespace Common
         {
             for (; message != null; message = message.chain)
             {
-                ChangeMessage forward = new ChangeMessage(message);
-                forward.jumps = (byte)(message.jumps + 1);
-                SendMessage(forward);
+                SendMessage(new ChangeMessage(message));
             }
         }
 
